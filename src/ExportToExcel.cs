@@ -256,7 +256,7 @@ namespace MiviVik
                 // This is an A4 page with margins in points: 10 left, 10 right, 10 top and 0
                 // bottom.
                 iTextSharp.text.Document Doc = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4, 10f, 10f, 10f, 0f);
-                iTextSharp.text.html.simpleparser.HTMLWorker htmlparser = new iTextSharp.text.html.simpleparser.HTMLWorker(Doc);
+                iTextSharp.text.html.simpleparser.HtmlWorker htmlparser = new iTextSharp.text.html.simpleparser.HtmlWorker(Doc);
 
                 // The writer must be attached before Open so the pages go to the response stream.
                 // Close then finishes the PDF.
@@ -363,7 +363,7 @@ namespace MiviVik
 
                 StringReader stringRead = new StringReader(stringWrite.ToString());
                 iTextSharp.text.Document Doc = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4, 10f, 10f, 10f, 0f);
-                iTextSharp.text.html.simpleparser.HTMLWorker htmlparser = new iTextSharp.text.html.simpleparser.HTMLWorker(Doc);
+                iTextSharp.text.html.simpleparser.HtmlWorker htmlparser = new iTextSharp.text.html.simpleparser.HtmlWorker(Doc);
 
                 iTextSharp.text.pdf.PdfWriter.GetInstance(Doc, HttpContext.Current.Response.OutputStream);
                 Doc.Open();

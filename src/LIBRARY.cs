@@ -123,6 +123,10 @@ namespace MiviVik
         public List<GetEmployeeSignature> Data { get; set; }
     }
 
+    public class GetEmployeeSignature
+    {
+    }
+
     #endregion
 
 #region " FMS Email Credential "
@@ -135,6 +139,10 @@ namespace MiviVik
         public Boolean Status { get; set; }
         public string Message { get; set; }
         public FMSEmailCredential Data { get; set; }
+    }
+
+    public class FMSEmailCredential
+    {
     }
 
 
@@ -205,6 +213,23 @@ namespace MiviVik
         public string Message { get; set; }
         public List<Vendor> Data { get; set; }
     }
+
+    /// <summary>
+    /// Every field is a string, IsActive included, as in the city and state records.
+    /// </summary>
+    public class Vendor
+    {
+        public string VendorType { get; set; }
+        public string VendorID { get; set; }
+        public string Name { get; set; }
+        public string Address1 { get; set; }
+        public string Address2 { get; set; }
+        public string Address3 { get; set; }
+        public string City { get; set; }
+        public string Phone { get; set; }
+        public string T_GSTNo { get; set; }
+        public string IsActive { get; set; }
+    }
     #endregion
 
 
@@ -214,6 +239,31 @@ namespace MiviVik
         public Boolean Status { get; set; }
         public string Message { get; set; }
         public List<Branch> Data { get; set; }
+    }
+
+    /// <summary>
+    /// Every field is a string, the IsHeadOffice and IsActive flags included.
+    /// </summary>
+    public class Branch
+    {
+        public string Type { get; set; }
+        public string ParentBranch { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+        public string Address1 { get; set; }
+        public string Address2 { get; set; }
+        public string Address3 { get; set; }
+        public string Zip { get; set; }
+        public string City { get; set; }
+        public string State { get; set; }
+        public string ContactPerson { get; set; }
+        public string Mobile { get; set; }
+        public string PhoneNum { get; set; }
+        public string Email { get; set; }
+        public string PersonalNO { get; set; }
+        public string GSTNO { get; set; }
+        public string IsHeadOffice { get; set; }
+        public string IsActive { get; set; }
     }
     #endregion
 

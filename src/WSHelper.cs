@@ -11,7 +11,6 @@ using AjaxControlToolkit;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using ExportLibrary.GlobalLibrary;
 using System.Drawing.Drawing2D;
 using System.Data.SqlClient;
 
