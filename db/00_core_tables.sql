@@ -104,3 +104,14 @@ CREATE TABLE EmployeeMaster (
   CONSTRAINT FK_EmployeeMaster_DesignationMaster FOREIGN KEY (DesignationID) REFERENCES DesignationMaster (DesignationID),
   CONSTRAINT FK_EmployeeMaster_ReportTo FOREIGN KEY (ReportTo) REFERENCES EmployeeMaster (EmployeeID)
 );
+
+CREATE TABLE MenuMaster (
+  MenuID CHAR(36) NOT NULL PRIMARY KEY,
+  MenuName VARCHAR(100) NOT NULL,
+  ParentMenuID CHAR(36) NULL,
+  ProjectName VARCHAR(100) NOT NULL,
+  URL VARCHAR(200) NULL,
+  IsActive BOOLEAN NOT NULL DEFAULT 1,
+  CreatedBy CHAR(36) NULL, CreatedOn DATETIME NULL, ModifiedBy CHAR(36) NULL, ModifiedOn DATETIME NULL,
+  CONSTRAINT FK_MenuMaster_ParentMenu FOREIGN KEY (ParentMenuID) REFERENCES MenuMaster (MenuID)
+);
