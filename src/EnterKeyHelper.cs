@@ -246,7 +246,7 @@ namespace MiviVik
 
         public static void AddAttributesRadioBtnLstToImgBtn(RadioButtonList AddAttrc, ImageButton cFocus)
         {
-            AddAttrc.Attributes.Add("onkeypress", "return controlEnter('" + cFocus.ClientID + "_', event)");
+            AddAttrc.Attributes.Add("onkeypress", "return controlEnter('" + cFocus.ClientID + "', event)");
         }
 
         public static void AddAttributesTxtBoxToComboBox(TextBox AddAttrc, ComboBox cFocus)

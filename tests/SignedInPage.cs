@@ -3,6 +3,7 @@ using System.Data;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Web;
 using System.Web.SessionState;
 using MiviVik;
@@ -30,7 +31,8 @@ namespace MiviVik.Tests
             // finds no Web.config; keep the one that reads the tests' App.config.
             FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
             object appConfig = configSystem.GetValue(null);
-            HttpContext.Current = NewContext();
+            RuntimeHelpers.RunClassConstructor(typeof(HttpRuntime).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(System.Web.Configuration.WebConfigurationManager).TypeHandle);
             configSystem.SetValue(null, appConfig);
         }
 
