@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
 namespace MiviVik.Tests
@@ -84,6 +85,31 @@ namespace MiviVik.Tests
         public void UpdateOfAMissingKeyReturnsFalse()
         {
             Assert.False(TransactionManager.Update(NewDepartment("Nobody"), "DepartmentMaster"));
+        }
+    
+        [Fact]
+        public void UpdateThroughSQLBulkCopyHandsTheRowsToTheProcedureAsXml()
+        {
+            Database db = TransactionManager.CreateDatabase();
+            db.ExecuteNonQuery(db.GetSqlStringCommand(@"CREATE PROCEDURE IF NOT EXISTS usp_Test_RenameDepartments(IN xmlString LONGTEXT)
+BEGIN
+  DECLARE i INT DEFAULT 1;
+  WHILE i <= ExtractValue(xmlString, 'count(//TableName)') DO
+    UPDATE DepartmentMaster d SET d.DepartmentName = ExtractValue(xmlString, CONCAT('//TableName[', i, ']/DepartmentName'))
+    WHERE d.DepartmentID = ExtractValue(xmlString, CONCAT('//TableName[', i, ']/DepartmentID'));
+    SET i = i + 1;
+  END WHILE;
+END"));
+            DataRow row = NewDepartment("Bulk " + Guid.NewGuid().ToString("N"));
+            TransactionManager.Save(row, "DepartmentMaster");
+            DataTable changes = TransactionManager.CreateDataTable("DepartmentMaster");
+            changes.Rows.Add(changes.NewRow().ItemArray);
+            changes.Rows[0]["DepartmentID"] = row["DepartmentID"];
+            changes.Rows[0]["DepartmentName"] = "Bulk renamed " + row["DepartmentID"];
+            DbTransaction tran = TransactionManager.CreateTransaction();
+            Assert.True(TransactionManager.UpdateThroughSQLBulkCopy(changes, "usp_Test_RenameDepartments", tran));
+            tran.Commit();
+            Assert.Equal(changes.Rows[0]["DepartmentName"], Read((Guid)row["DepartmentID"])["DepartmentName"]);
         }
     }
 }

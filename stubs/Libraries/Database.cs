@@ -74,7 +74,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             sql = Regex.Replace(sql, @"OBJECTPROPERTY\s*\(\s*OBJECT_ID\s*\(\s*constraint_name\s*\)\s*,\s*'IsPrimaryKey'\s*\)\s*=\s*1",
                 "constraint_name = 'PRIMARY' AND table_schema = DATABASE()", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
-            sql = Regex.Replace(sql, @"\[([^\]]+)\]", "`$1`");
+            sql = Regex.Replace(sql, @"\[([A-Za-z_][\w$ ]*)\]", "`$1`");
             Match top = Regex.Match(sql, @"\bTOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
             if (top.Success)
             {
