@@ -24,11 +24,13 @@ namespace MiviVik.Tests
         private static string[] Col(DataSet ds, string column, string filter = "") =>
             ds.Tables[0].Select(filter).Select(r => r[column].ToString()).ToArray();
 
-        /// <summary>Fills the session from the sign-in row, whose columns are named as SessionManager's keys.</summary>
+        /// <summary>Fills a fresh session with the sign-in row's values, its columns named as SessionManager's keys.</summary>
         private static void SignIn(string login)
         {
+            HttpContext.Current = NewContext();
             DataRow row = InformationManager.GetSeesionDetail(login).Tables[0].Rows[0];
-            foreach (DataColumn c in row.Table.Columns) HttpContext.Current.Session[c.ColumnName] = row[c];
+            foreach (DataColumn c in row.Table.Columns)
+                if (row[c] != DBNull.Value) HttpContext.Current.Session[c.ColumnName] = row[c];
         }
 
         [Fact]
