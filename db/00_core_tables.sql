@@ -87,7 +87,7 @@ CREATE TABLE EmployeeMaster (
   EmployeeCode VARCHAR(20) NOT NULL,
   EmployeeName VARCHAR(200) NOT NULL,
   LoginID VARCHAR(50) NULL,
-  Password VARCHAR(100) COLLATE utf8mb4_bin NULL,
+  Password VARCHAR(100) COLLATE utf8mb4_bin NULL, -- compared case-sensitively
   EmailID VARCHAR(100) NULL,
   MobileNo VARCHAR(20) NULL,
   OfficeID CHAR(36) NULL,
