@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using Xunit;
+using static MiviVik.Tests.EmsReimbursementTests;
 
 namespace MiviVik.Tests
 {
@@ -26,8 +27,8 @@ namespace MiviVik.Tests
             string u = d.ToString("N"), c = u.Substring(0, 10);
             Guid bike = (Guid)Mode("B" + c, "Bike " + u, 3.5m)["TransportModeID"], car = (Guid)Mode("C" + c, "Car " + u, 9m)["TransportModeID"];
             Assert.Equal(bike, PKMaster.GetTransportModeID("B" + c));
-            Assert.Equal(3.5m, EmsReimbursementTests.Rows(InformationManager.GetTransportModeMaster(), "TransportModeCode = 'B" + c + "'").Single()["RatePerKM"]);
-            Assert.Single(EmsReimbursementTests.Rows(InformationManager.GetTransportModeCodeName(), "TransportModeCodeName = 'C" + c + " ~ Car " + u + "'"));
+            Assert.Equal(3.5m, Rows(InformationManager.GetTransportModeMaster(), "TransportModeCode", "B" + c).Single()["RatePerKM"]);
+            Assert.Single(Rows(InformationManager.GetTransportModeCodeName(), "TransportModeCodeName", "C" + c + " ~ Car " + u));
             Assert.Equal(9m, InformationManager.GetTransportModeWiseRatePerKM(Helper.GetCode("C" + c + " ~ Car " + u)).Tables[0].Rows[0]["RatePerKM"]);
             Assert.Empty(InformationManager.GetTransportModeWiseRatePerKM("NONE" + c).Tables[0].Rows);
             Assert.Equal(new[] { "B" + c + " ~ Bike " + u }, WSHelper.GetTransportModeHelp("Bike " + u));
@@ -43,7 +44,7 @@ namespace MiviVik.Tests
             Assert.Equal("", Active(d));
             TransactionManager.SaveDesignationWiseTranspostMode(d, car, true, EmployeeID);
             Assert.Equal("Car " + u, Active(d));
-            Assert.Equal(new object[] { car }, EmsReimbursementTests.Rows(InformationManager.GetDesignationWiseTransportMode(), "DesignationName = 'Manager " + u + "'").Select(r => r["TransportModeID"]).ToArray());
+            Assert.Equal(new object[] { car }, Rows(InformationManager.GetDesignationWiseTransportMode(), "DesignationName", "Manager " + u).Select(r => r["TransportModeID"]).ToArray());
 
             DbTransaction tran = TransactionManager.CreateTransaction();
             Assert.True(TransactionManager.DeleteDesignationWiseTranspostMode(d, tran));

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using Xunit;
+using static MiviVik.Tests.EmsReimbursementTests;
 
 namespace MiviVik.Tests
 {
@@ -15,11 +16,6 @@ namespace MiviVik.Tests
             for (int i = 0; i < cv.Length; i += 2) row[(string)cv[i]] = cv[i + 1];
             TransactionManager.Save(row, table, tran);
             return (Guid)row[0];
-        }
-
-        private static DataRow[] Rows(DataSet ds, string col, object val)
-        {
-            return ds.Tables[0].Rows.Cast<DataRow>().Where(r => val.Equals(r[col])).ToArray();
         }
 
         private static Guid FinanceEmployee(string u)
