@@ -22,9 +22,8 @@ namespace MiviVik
             if (IsTableRequired)
             {
                 strTable.Append("<div>");
-                // The opening table tag here has no closing '>', and values are added without HTML
-                // encoding.
-                strTable.Append("<table width='95%'align='center' border='0 cellpadding='4' cellspacing='1' style='font-family: Verdana;font-size: 10pt; background-color: #D3D3D3; color: #000000;'");
+                // Values are added without HTML encoding.
+                strTable.Append("<table width='95%'align='center' border='0' cellpadding='4' cellspacing='1' style='font-family: Verdana;font-size: 10pt; background-color: #D3D3D3; color: #000000;'>");
 
                 strTable.Append("<tr>");
                 strTable.Append("<td valign='top' colspan='3' align='center' style='font-weight: bold; background-color: #1b5289;color: #ffffff;'>HISTORY</td>");
@@ -71,7 +70,7 @@ namespace MiviVik
 
             strTable.Append("<tr>");
             strTable.Append("<td align='left' colspan='2'>");
-            strTable.Append("<table width='100%' border='0 cellpadding='4' cellspacing='1' style='font-family: Verdana;font-size: 10pt; background-color: #D3D3D3; color: #000000;' >");
+            strTable.Append("<table width='100%' border='0' cellpadding='4' cellspacing='1' style='font-family: Verdana;font-size: 10pt; background-color: #D3D3D3; color: #000000;' >");
 
             if (!string.IsNullOrEmpty(SummaryHeader))
             {
@@ -142,10 +141,6 @@ namespace MiviVik
                     SmtpClient.Host = ConfigurationManager.AppSettings["SmtpServer"].ToString();
                     SmtpClient.Port = _SmtpPort;
                     SmtpClient.EnableSsl = GenericConversion.ConvertToBoolean(ConfigurationManager.AppSettings["EnableSsl"].ToString());
-                    // Credentials is assigned right after this, and that assignment replaces the
-                    // default credentials, so the configured MailUser and MailPWD are what get
-                    // used.
-                    SmtpClient.UseDefaultCredentials = true;
                     SmtpClient.Credentials = new System.Net.NetworkCredential(ConfigurationManager.AppSettings["MailUser"].ToString(), ConfigurationManager.AppSettings["MailPWD"].ToString());
                     SmtpClient.Send(Message);
                     return true;
@@ -203,7 +198,6 @@ namespace MiviVik
                     SmtpClient.Port = objEmail.SmtpPort;
 
                     SmtpClient.EnableSsl = GenericConversion.ConvertToBoolean(ConfigurationManager.AppSettings["EnableSsl"].ToString());
-                    SmtpClient.UseDefaultCredentials = true;
                     SmtpClient.Credentials = new System.Net.NetworkCredential(UserID, Password);
                     SmtpClient.Send(Message);
 

@@ -45,7 +45,8 @@ namespace MiviVik.Servers
         {
             OutsideServers s = new OutsideServers { Folder = Path.GetFullPath(folder) };
             Directory.CreateDirectory(s.Folder);
-            string file = Path.Combine(Path.GetDirectoryName(typeof(OutsideServers).Assembly.Location), "places.txt");
+            // CodeBase, not Location: a test runner may run a shadow copy of this assembly.
+            string file = Path.Combine(Path.GetDirectoryName(new Uri(typeof(OutsideServers).Assembly.CodeBase).LocalPath), "places.txt");
             foreach (string line in File.ReadAllLines(file))
             {
                 if (line.Trim().Length > 0 && !line.StartsWith("#"))
