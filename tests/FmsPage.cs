@@ -1,0 +1,60 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using Xunit;
+
+namespace MiviVik.Tests
+{
+    /// <summary>Base of the FMS tests: writes master rows as pages do and finds rows in results.</summary>
+    public abstract class FmsPage : SignedInPage
+    {
+        protected static string U() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        /// <summary>Writes a row under a new key through TransactionManager.Save.</summary>
+        protected static Guid Add(string table, string key, params object[] cv)
+        {
+            Guid id = Guid.NewGuid();
+            Put(null, table, new object[] { key, id }.Concat(cv).ToArray());
+            return id;
+        }
+
+        /// <summary>Writes a row through TransactionManager.Save, inside the transaction when one is given.</summary>
+        protected static void Put(DbTransaction tran, string table, params object[] cv)
+        {
+            DataRow row = TransactionManager.CreateDataRow(table);
+            for (int i = 0; i < cv.Length; i += 2) row[(string)cv[i]] = cv[i + 1] ?? DBNull.Value;
+            if (tran == null) TransactionManager.Save(row, table); else TransactionManager.Save(row, table, tran);
+        }
+
+        protected static DataRow[] Rows(DataSet ds, string col, object val)
+        {
+            return ds.Tables[0].Rows.Cast<DataRow>().Where(r => r[col].ToString() == val.ToString()).ToArray();
+        }
+
+        protected static DataRow Row(DataSet ds, string col, object val)
+        {
+            return Assert.Single(Rows(ds, col, val));
+        }
+
+        protected static Guid NewOffice(string code, object parent = null)
+        {
+            return Add("OfficeMaster", "OfficeID", "OfficeCode", code, "OfficeName", "Office " + code, "CompanyID", CompanyID, "ParentOfficeID", parent);
+        }
+
+        protected static Guid NewEmployee(string code, Guid office)
+        {
+            return Add("EmployeeMaster", "EmployeeID", "EmployeeCode", code, "EmployeeName", "Emp " + code, "OfficeID", office);
+        }
+
+        protected static Guid NewItem(string code, int minimumQty = 0)
+        {
+            return Add("FMS_ItemMaster", "ItemID", "ItemCode", code, "ItemName", "Item " + code, "MinimumQty", minimumQty);
+        }
+
+        protected static Guid NewVendor(string code)
+        {
+            return Add("FMS_VendorMaster", "VendorID", "VendorCode", code, "VendorName", "Vendor " + code);
+        }
+    }
+}
