@@ -37,6 +37,11 @@ namespace MiviVik.Tests
             return Assert.Single(Rows(ds, col, val));
         }
 
+        protected static DataRow One(DataSet ds)
+        {
+            return (DataRow)Assert.Single(ds.Tables[0].Rows);
+        }
+
         protected static Guid NewOffice(string code, object parent = null)
         {
             return Add("OfficeMaster", "OfficeID", "OfficeCode", code, "OfficeName", "Office " + code, "CompanyID", CompanyID, "ParentOfficeID", parent);

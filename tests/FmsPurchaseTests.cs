@@ -88,7 +88,7 @@ namespace MiviVik.Tests
             Assert.True(TransactionManager.ValidatePI_PO(pi));
             Assert.False(TransactionManager.ValidatePI_PO("PI" + u));
             Assert.Equal(2, Rows(InformationManager.FMS_Get_PendingPI_PurchaseEntry(OfficeID, EmployeeID), "PINumber", pi).Length);
-            Assert.Equal(d1, ((DataRow)Assert.Single(InformationManager.FMS_Get_PendingPI_PurchaseEntry_Detail(s, va).Tables[0].Rows))["PIDetailID"]);
+            Assert.Equal(d1, One(InformationManager.FMS_Get_PendingPI_PurchaseEntry_Detail(s, va))["PIDetailID"]);
 
             TransactionManager.SaveSupplier("Shop " + u, EmployeeID);
             Buy(s, va, PKMaster.GetSupplierIDByName("Shop " + u), d1, item1, 4, 10m);
