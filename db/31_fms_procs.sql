@@ -388,7 +388,7 @@ CREATE PROCEDURE usp_FMS_Update_StockInventory_PurchaseOrder(IN OfficeID CHAR(36
 BEGIN
   INSERT INTO FMS_StockInventory (OfficeID, ItemID, BalanceQty, ModifiedBy, ModifiedOn)
   VALUES (OfficeID, ItemID, Qunatity, CreatedBy, NOW())
-  ON DUPLICATE KEY UPDATE BalanceQty = BalanceQty + Qunatity, ModifiedBy = CreatedBy, ModifiedOn = NOW();
+  ON DUPLICATE KEY UPDATE BalanceQty = FMS_StockInventory.BalanceQty + Qunatity, ModifiedBy = CreatedBy, ModifiedOn = NOW();
 END //
 
 CREATE PROCEDURE usp_FMS_Update_StockInventory_StockIssue(IN OfficeID CHAR(36), IN ItemID CHAR(36), IN Qunatity INT, IN CreatedBy CHAR(36))
