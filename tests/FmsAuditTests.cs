@@ -32,7 +32,7 @@ namespace MiviVik.Tests
             Assert.Equal("Daily " + u, Row(InformationManager.GetAuditPlanner(EmployeeID, branch, false), "AuditPlannerID", plan)["ActivityRecurrence"]);
             Row(InformationManager.GetAuditPlanner(EmployeeID), "AuditPlannerID", plan);
             Row(InformationManager.GetAuditPlannerWiseOffice(EmployeeID), "OfficeCode", bc);
-            Assert.True(TransactionManager.FMS_Update_AuditPlanner(plan, EmployeeID));
+            Assert.True(TransactionManager.FMS_Update_AuditPlanner(plan, Guid.Empty));
             Assert.Equal(EmployeeID, Row(InformationManager.GetAuditPlanner(Guid.Empty, branch, false), "AuditPlannerID", plan)["AuditBy"]);
             Assert.Empty(Rows(InformationManager.GetAuditPlanner(EmployeeID), "AuditPlannerID", plan));
 
@@ -53,7 +53,7 @@ namespace MiviVik.Tests
             Assert.Empty(Rows(InformationManager.GetSupervisiorAuditRequest(EmployeeID), "SupervisorAuditRequestID", request));
 
             Assert.True(TransactionManager.FMS_Save_VirtualAudit(branch, "Lobby " + u, DateTime.Today, "10:00", true, false, "", EmployeeID));
-            Assert.True(TransactionManager.FMS_Save_VirtualAudit(OfficeID, "Pantry " + u, DateTime.Today, "11:00", false, true, "", EmployeeID));
+            Assert.True(TransactionManager.FMS_Save_VirtualAudit(Guid.Empty, "Pantry " + u, DateTime.Today, "11:00", false, true, "", EmployeeID));
             Assert.Equal(bc, Row(InformationManager.GetVirtualAuditRequest(), "AreaName", "Lobby " + u)["OfficeCode"]);
             Assert.Equal("HO", Row(InformationManager.GetVirtualAudit(EmployeeID), "AreaName", "Pantry " + u)["OfficeCode"]);
             Assert.Empty(Rows(InformationManager.GetVirtualAudit(EmployeeID), "AreaName", "Lobby " + u));

@@ -155,6 +155,33 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             return transaction == null ? ExecuteReader(command) : Run(command, transaction, c => c.ExecuteReader());
         }
 
+        /// <summary>
+        /// SQL Server gives a stored procedure's parameter that the caller leaves out its default.
+        /// Other providers want every parameter, so each input parameter left out goes as NULL,
+        /// which the procedure takes as its default.
+        /// </summary>
+        private void AddOmittedParameters(DbCommand command)
+        {
+            if (command.CommandType != CommandType.StoredProcedure || IsSqlServer)
+            {
+                return;
+            }
+            DbCommand declared = dbProviderFactory.CreateCommand();
+            declared.CommandType = CommandType.StoredProcedure;
+            declared.CommandText = command.CommandText;
+            declared.Connection = command.Connection;
+            declared.Transaction = command.Transaction;
+            dbProviderFactory.CreateCommandBuilder().GetType().GetMethod("DeriveParameters").Invoke(null, new object[] { declared });
+            foreach (DbParameter parameter in declared.Parameters)
+            {
+                string name = parameter.ParameterName.TrimStart('@');
+                if (parameter.Direction == ParameterDirection.Input && !command.Parameters.Contains(name) && !command.Parameters.Contains("@" + name))
+                {
+                    AddInParameter(command, "@" + name, parameter.DbType, DBNull.Value);
+                }
+            }
+        }
+
         private DataSet Fill(DbCommand command)
         {
             DataSet dataSet = new DataSet();
@@ -174,6 +201,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             {
                 command.Connection = transaction.Connection;
                 command.Transaction = transaction;
+                AddOmittedParameters(command);
                 return work(command);
             }
             DbConnection connection = CreateConnection();
@@ -181,6 +209,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             connection.Open();
             try
             {
+                AddOmittedParameters(command);
                 return work(command);
             }
             finally
