@@ -11,8 +11,6 @@ namespace MiviVik.Tests
     /// <summary>Jobs 1-4 and 6-8: sign-in, menus and roles, master reads, key lookups, counters, master sync, who-is-who.</summary>
     public class CoreTests : SignedInPage
     {
-        private static string U() => Guid.NewGuid().ToString("N").Substring(0, 10);
-
         /// <summary>Writes a row of table with a new key (table name less "Master", plus "ID") and returns the key.</summary>
         private static Guid New(string table, params object[] columnsAndValues)
         {

@@ -8,11 +8,6 @@ namespace MiviVik.Tests
     /// <summary>Job 19 and the EMS side of job 7: reimbursement heads, amounts, claims and reports.</summary>
     public class EmsReimbursementTests : SignedInPage
     {
-        internal static DataRow[] Rows(DataSet ds, string col, object val)
-        {
-            return ds.Tables[0].Rows.Cast<DataRow>().Where(r => val.Equals(r[col])).ToArray();
-        }
-
         private static void SyncHead(string code, string name, bool active, string empCode, string amount)
         {
             TransactionManager.SaveReimbursentMaster(new ReimbursentHead { Code = code, Description = name, IsActive = active }, EmployeeID);
@@ -24,7 +19,7 @@ namespace MiviVik.Tests
         [Fact]
         public void SyncedHeadGivesAmountClaimTotalsAndFlexiReport()
         {
-            string u = Guid.NewGuid().ToString("N").Substring(0, 8), code = "FU" + u, bill = "B" + u;
+            string u = U(), code = "FU" + u, bill = "B" + u;
             Assert.True(TransactionManager.ReimbursentHeadDeactive());
             SyncHead(code, "Fuel " + u, true, "E001", "1500.50");
             Guid head = PKMaster.GetHeadID(code);
@@ -49,7 +44,7 @@ namespace MiviVik.Tests
         [Fact]
         public void ResyncDeactivatesMissingHeadsUpdatesAmountsAndSkipsUnknownCodes()
         {
-            string u = Guid.NewGuid().ToString("N").Substring(0, 8), keep = "K" + u, drop = "D" + u;
+            string u = U(), keep = "K" + u, drop = "D" + u;
             SyncHead(keep, "Kept " + u, true, "E001", "100");
             SyncHead(drop, "Dropped " + u, true, "E001", "200");
 
@@ -75,7 +70,7 @@ namespace MiviVik.Tests
         [Fact]
         public void BranchEmployeeSeesOnlyHisOfficeClaims()
         {
-            string u = Guid.NewGuid().ToString("N").Substring(0, 8), code = "BR" + u;
+            string u = U(), code = "BR" + u;
             Guid branch = Guid.NewGuid(), clerk = Guid.NewGuid();
             Insert("OfficeMaster", "OfficeID", branch, "OfficeCode", "BR" + u, "OfficeName", "Branch " + u, "CompanyID", CompanyID);
             Insert("EmployeeMaster", "EmployeeID", clerk, "EmployeeCode", "C" + u, "EmployeeName", "Clerk " + u, "OfficeID", branch);

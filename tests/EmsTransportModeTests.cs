@@ -59,7 +59,7 @@ namespace MiviVik.Tests
         [Fact]
         public void DuplicateCodeAndDeletingAModeInUseAreRefused()
         {
-            string c = Guid.NewGuid().ToString("N").Substring(0, 10);
+            string c = U();
             DataRow mode = Mode("T" + c, "Train " + c, 2m);
             Assert.Equal("Duplicate Entry. Please check record !", Assert.Throws<Exception>(() => Mode("T" + c, "Other " + c, 1m)).Message);
             Guid d = Guid.NewGuid();

@@ -29,7 +29,7 @@ namespace MiviVik.Tests
         [Fact]
         public void ConveyanceVoucherIsNumberedInItsTransactionAndListedForEmployeeAndFinance()
         {
-            string u = Guid.NewGuid().ToString("N").Substring(0, 10);
+            string u = U();
             Guid mode = (Guid)EmsTransportModeTests.Mode("A" + u, "Auto " + u, 4m)["TransportModeID"], fin = FinanceEmployee(u);
             DbTransaction tran = TransactionManager.CreateTransaction();
             Guid cv = Save(tran, "EMS_ConveyanceVoucherSummary", "ConveyanceVoucherSummaryID", Guid.NewGuid(), "EmployeeID", EmployeeID, "VoucherDate", DateTime.Today);
@@ -75,7 +75,7 @@ namespace MiviVik.Tests
         [Fact]
         public void TourPlanAndItsTravellingVoucherAreNumberedAndListed()
         {
-            string u = Guid.NewGuid().ToString("N").Substring(0, 10);
+            string u = U();
             Guid mode = (Guid)EmsTransportModeTests.Mode("R" + u, "Rail " + u, 1m)["TransportModeID"], fin = FinanceEmployee(u), purpose = Guid.NewGuid();
             Insert("EMS_PurposeMaster", "PurposeID", purpose, "PurposeName", "Audit visit " + u, "IsActive", true);
             Assert.Single(Rows(InformationManager.GetPurposeMaster(), "PurposeID", purpose));

@@ -9,8 +9,6 @@ namespace MiviVik.Tests
     /// <summary>Base of the FMS tests: writes master rows as pages do and finds rows in results.</summary>
     public abstract class FmsPage : SignedInPage
     {
-        protected static string U() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         /// <summary>Writes a row under a new key through TransactionManager.Save.</summary>
         protected static Guid Add(string table, string key, params object[] cv)
         {
@@ -25,11 +23,6 @@ namespace MiviVik.Tests
             DataRow row = TransactionManager.CreateDataRow(table);
             for (int i = 0; i < cv.Length; i += 2) row[(string)cv[i]] = cv[i + 1] ?? DBNull.Value;
             if (tran == null) TransactionManager.Save(row, table); else TransactionManager.Save(row, table, tran);
-        }
-
-        protected static DataRow[] Rows(DataSet ds, string col, object val)
-        {
-            return ds.Tables[0].Rows.Cast<DataRow>().Where(r => r[col].ToString() == val.ToString()).ToArray();
         }
 
         protected static DataRow Row(DataSet ds, string col, object val)

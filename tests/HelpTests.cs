@@ -7,8 +7,6 @@ namespace MiviVik.Tests
     /// <summary>Rows that the autocomplete, PMS and home page tests write.</summary>
     public abstract class CoreRowsPage : SignedInPage
     {
-        protected static string U() { return Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(); }
-
         protected static Guid Office(string code, Guid? parent = null)
         {
             Guid id = Guid.NewGuid();

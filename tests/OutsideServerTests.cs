@@ -38,11 +38,6 @@ namespace MiviVik.Tests
             SessionManager.EmployeeEmailID = "test@tellavex.test";
         }
 
-        private static string Unique()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
         private string StoredMail(string subject)
         {
             return Directory.GetFiles(folder, "*.eml").Select(File.ReadAllText).Single(m => m.Contains("Subject: " + subject));
@@ -71,7 +66,7 @@ namespace MiviVik.Tests
         [Fact]
         public void MenuMailGoesToTheEmployeeAndTheMenuAddressesWithCcAndAttachment()
         {
-            string u = Unique(), menu = "Indent " + u;
+            string u = U(), menu = "Indent " + u;
             Guid menuID = Guid.NewGuid(), to = Guid.NewGuid();
             Insert("MenuMaster", "MenuID", menuID, "MenuName", menu, "ProjectName", Constants.ProjectName_FMS);
             Insert("EmailSendingDetail", "EmailSendingDetailID", Guid.NewGuid(), "MenuID", menuID, "Subject", "Indent raised " + u, "AdditionEmailID", "stores@tellavex.test");
@@ -110,7 +105,7 @@ namespace MiviVik.Tests
         [Fact]
         public void MailWithCredentialsIsSentFromTheUserAndAnEmptyToIsRefused()
         {
-            string u = Unique();
+            string u = U();
             Email mail = new Email("127.0.0.1", int.Parse(ConfigurationManager.AppSettings["SmtpPort"]), "Password reset " + u) { To = "user" + u + "@tellavex.test", MailBody = "<b>reset</b>" };
             Assert.True(EmailManager.SendMail(mail, "admin@tellavex.test", "pw"));
             Assert.Contains("From: admin@tellavex.test", StoredMail(mail.Subject));
@@ -127,7 +122,7 @@ namespace MiviVik.Tests
         public void SmsIsSavedSentAndItsAnswerRecorded()
         {
             Guid id = Guid.NewGuid();
-            string text = "OTP " + Unique() + " & more";
+            string text = "OTP " + U() + " & more";
             Assert.True(TransactionManager.SaveSMSBeforeSend(id, 9876543210, text, Guid.NewGuid()));
             string answer = SMSSender.SendSMSWithDatabaseUpdate("9876543210", text, id);
             Assert.StartsWith("SUCCESS | 919876543210 | ", answer);

@@ -8,11 +8,6 @@ namespace MiviVik.Tests
     /// <summary>Job 10: PMS job orders from the master sync, project stages, members and updates.</summary>
     public class PmsTests : CoreRowsPage
     {
-        private static DataRow[] Rows(DataSet ds, string column, string value, int table = 0)
-        {
-            return ds.Tables[table].Rows.Cast<DataRow>().Where(r => r[column].ToString() == value).ToArray();
-        }
-
         [Fact]
         public void SyncedPendingOrdersAndCustomersBecomeJobOrders()
         {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Web;
@@ -50,6 +51,18 @@ namespace MiviVik.Tests
                 Insert("EmployeeMaster", "EmployeeID", EmployeeID, "EmployeeCode", "E001", "EmployeeName", "Test Employee", "LoginID", "test", "Password", "secret", "OfficeID", OfficeID, "EmailID", "test@tellavex.test", "MobileNo", "9876543210");
                 written = true;
             }
+        }
+
+        /// <summary>A short unique suffix for the codes and names a test writes.</summary>
+        protected static string U()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+        }
+
+        /// <summary>The rows of a result table whose column shows the value.</summary>
+        protected static DataRow[] Rows(DataSet ds, string col, object val, int table = 0)
+        {
+            return ds.Tables[table].Rows.Cast<DataRow>().Where(r => r[col].ToString() == val.ToString()).ToArray();
         }
 
         /// <summary>A request for Home.aspx with an empty session, as a page has it.</summary>
