@@ -28,7 +28,7 @@ namespace WebHost
             {
                 HttpListenerContext context = listener.GetContext();
                 HttpListenerRequest request = context.Request;
-                byte[] body = new byte[0];
+                byte[] body;
                 using (MemoryStream input = new MemoryStream())
                 {
                     request.InputStream.CopyTo(input);
