@@ -98,17 +98,23 @@ END //
 -- ---------------------------------------------------------------- menus, roles and rights
 
 -- PageName is the last part of the page's URL; a menu's URL ends with it.
+-- The menu whose URL is the page name as given, else the one whose URL is the page name less
+-- its query string.
 CREATE PROCEDURE usp_Get_MenuName(IN PageName VARCHAR(200), IN ProjectName VARCHAR(100))
 BEGIN
+  DECLARE Page VARCHAR(200) DEFAULT SUBSTRING_INDEX(PageName, '?', 1);
   SELECT m.MenuName FROM MenuMaster m
-  WHERE m.ProjectName = ProjectName AND (m.URL = PageName OR m.URL LIKE CONCAT('%/', PageName)) LIMIT 1;
+  WHERE m.ProjectName = ProjectName AND (m.URL IN (PageName, Page) OR m.URL LIKE CONCAT('%/', PageName) OR m.URL LIKE CONCAT('%/', Page))
+  ORDER BY (m.URL = PageName OR m.URL LIKE CONCAT('%/', PageName)) DESC LIMIT 1;
 END //
 
 CREATE PROCEDURE usp_Get_MenuNameWithParentMenuName(IN PageName VARCHAR(200), IN ProjectName VARCHAR(100))
 BEGIN
+  DECLARE Page VARCHAR(200) DEFAULT SUBSTRING_INDEX(PageName, '?', 1);
   SELECT CONCAT_WS(' > ', p.MenuName, m.MenuName) AS MenuName
   FROM MenuMaster m LEFT JOIN MenuMaster p ON p.MenuID = m.ParentMenuID
-  WHERE m.ProjectName = ProjectName AND (m.URL = PageName OR m.URL LIKE CONCAT('%/', PageName)) LIMIT 1;
+  WHERE m.ProjectName = ProjectName AND (m.URL IN (PageName, Page) OR m.URL LIKE CONCAT('%/', PageName) OR m.URL LIKE CONCAT('%/', Page))
+  ORDER BY (m.URL = PageName OR m.URL LIKE CONCAT('%/', PageName)) DESC LIMIT 1;
 END //
 
 CREATE PROCEDURE usp_Get_MenuMaster()

@@ -7,7 +7,6 @@ cd "$(dirname "${BASH_SOURCE[0]}")/.."
 
 need=()
 command -v mono >/dev/null || need+=(mono-complete)
-command -v xsp4 >/dev/null || need+=(mono-xsp4)
 command -v mariadbd >/dev/null || need+=(mariadb-server)
 [ -e /usr/lib/libgdiplus.so ] || [ -e /usr/lib/libgdiplus.so.0 ] || ls /usr/lib/*/libgdiplus.so* >/dev/null 2>&1 || need+=(libgdiplus)
 if [ ${#need[@]} -gt 0 ]; then

@@ -257,7 +257,7 @@ namespace MiviVik
                     }
                     else
                     {
-                        if (!(value.Contains(item.Trim())))
+                        if (Array.IndexOf(value.Split(','), item.Trim()) < 0)
                         {
                             value = string.Concat(value, ",", item.Trim());
                         }
@@ -272,7 +272,7 @@ namespace MiviVik
                 }
                 else
                 {
-                    if (!(value.Contains(SessionManager.EmployeeEmailID)))
+                    if (Array.IndexOf(value.Split(','), SessionManager.EmployeeEmailID) < 0)
                     {
                         value = string.Concat(value, ",", SessionManager.EmployeeEmailID.Trim());
                     }

@@ -552,7 +552,7 @@ namespace MiviVik
             imgName = "" + Awb + "_" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".jpeg";
             //Create a New Blank Bitmap, Create a new Graphics Object
 
-            string ImgToWrite = FolderPath + "\\" + imgName;
+            string ImgToWrite = Path.Combine(FolderPath, imgName);
             using (Bitmap bmp = new Bitmap(IWidth, IHeight))
             {
                 // Font This Time Will Be The New Barcode Font - SaveImage
@@ -799,7 +799,7 @@ namespace MiviVik
             }
 
             int count = 0;
-            for (int i = 0; i < dt.Rows.Count - 1; i++)
+            for (int i = 0; i < dt.Rows.Count; i++)
             {
                 if (dt1.Rows[i][1].ToString().ToUpper() != "SUB TOTAL:" && dt1.Rows[i][1].ToString().ToUpper() != "GRAND TOTAL:")
                 {

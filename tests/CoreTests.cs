@@ -111,12 +111,17 @@ namespace MiviVik.Tests
             Assert.True(TransactionManager.DeleteEmployeeWiseMenuMapping(emp));
             Assert.Empty(Col(InformationManager.GetMenuList(project, emp), "MenuName"));
 
+            New("MenuMaster", "MenuName", "New B" + u, "ProjectName", project, "URL", "~/Core/B" + u + ".aspx?Mode=New");
             Assert.Equal("A" + u, InformationManager.GetMenuName("A" + u + ".aspx", project));
             Assert.Equal("Masters" + u + " > A" + u, InformationManager.GetMenuNameWithParentMenuName("A" + u + ".aspx", project));
             Assert.Equal("", InformationManager.GetMenuName("A" + u + ".aspx", "other"));
             HttpContext.Current = new HttpContext(new HttpRequest("B" + u + ".aspx", "http://127.0.0.1/Core/B" + u + ".aspx", ""), new HttpResponse(new StringWriter()));
             Assert.Equal("B" + u, Helper.GetMenuName(project));
             Assert.Equal("Masters" + u + " > B" + u, Helper.GetMenuNameWithParentMenuName(project));
+            HttpContext.Current = new HttpContext(new HttpRequest("B" + u + ".aspx", "http://127.0.0.1/Core/B" + u + ".aspx?ID=5", "ID=5"), new HttpResponse(new StringWriter()));
+            Assert.Equal("B" + u, Helper.GetMenuName(project));
+            Assert.Equal("Masters" + u + " > B" + u, Helper.GetMenuNameWithParentMenuName(project));
+            Assert.Equal("New B" + u, InformationManager.GetMenuName("B" + u + ".aspx?Mode=New", project));
 
             Assert.Equal(new[] { "Masters" + u }, Col(InformationManager.GetMenuMaster(), "ParentMenuName", "MenuName = 'A" + u + "'"));
             Assert.Single(Col(InformationManager.GetProjectName(), "ProjectName", "ProjectName = '" + project + "'"));

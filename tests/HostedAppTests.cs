@@ -268,9 +268,11 @@ namespace MiviVik.Tests
                 Helper.LoadImage(row, "Barcode", path);
                 Helper.LoadImage(missing, "Barcode", Path.Combine(folder, "missing.jpeg"));
                 File.WriteAllBytes(Path.Combine(folder, "scan.jpeg"), (byte[])row["Barcode"]);
+                string[] saved = Directory.GetFiles(folder, "1234567_*.jpeg");
+                byte[] bytes = File.ReadAllBytes(path);
                 Helper.ImageCleanUp(folder);
                 Helper.ImageCleanUp(Path.Combine(folder, "none"));
-                return new object[] { Path.Combine(HttpRuntime.AppDomainAppPath, "Uploads"), path, File.ReadAllBytes(path), row["Barcode"], missing.IsNull("Barcode"), Directory.GetFiles(folder).Length };
+                return new object[] { Path.Combine(HttpRuntime.AppDomainAppPath, "Uploads"), path, bytes, row["Barcode"], missing.IsNull("Barcode"), Directory.GetFiles(folder).Length, saved };
             });
             object[] v = (object[])r.Value;
             Assert.StartsWith((string)v[0], (string)v[1]);
@@ -285,6 +287,7 @@ namespace MiviVik.Tests
             }
             Assert.True((bool)v[4]);
             Assert.Equal(0, v[5]);
+            Assert.Equal(new[] { v[1] }, v[6]);
         }
     }
 }

@@ -69,13 +69,13 @@ namespace MiviVik.Tests
             string u = U(), menu = "Indent " + u;
             Guid menuID = Guid.NewGuid(), to = Guid.NewGuid();
             Insert("MenuMaster", "MenuID", menuID, "MenuName", menu, "ProjectName", Constants.ProjectName_FMS);
-            Insert("EmailSendingDetail", "EmailSendingDetailID", Guid.NewGuid(), "MenuID", menuID, "Subject", "Indent raised " + u, "AdditionEmailID", "stores@tellavex.test");
-            Insert("EmailSendingDetail", "EmailSendingDetailID", Guid.NewGuid(), "MenuID", menuID, "Subject", "Indent raised " + u, "AdditionEmailID", "audit@tellavex.test");
-            Insert("EmployeeMaster", "EmployeeID", to, "EmployeeCode", "M" + u, "EmployeeName", "Manager", "EmailID", "manager" + u + "@tellavex.test", "OfficeID", OfficeID);
+            Insert("EmailSendingDetail", "EmailSendingDetailID", Guid.NewGuid(), "MenuID", menuID, "Subject", "Indent raised " + u, "AdditionEmailID", "stores" + u + "@tellavex.test");
+            Insert("EmailSendingDetail", "EmailSendingDetailID", Guid.NewGuid(), "MenuID", menuID, "Subject", "Indent raised " + u, "AdditionEmailID", "latest@tellavex.test");
+            Insert("EmployeeMaster", "EmployeeID", to, "EmployeeCode", "M" + u, "EmployeeName", "Manager", "EmailID", "chiefstores" + u + "@tellavex.test", "OfficeID", OfficeID);
 
             Email mail = EmailManager.GetEmailDetail(to, menu);
             Assert.Equal("Indent raised " + u, mail.Subject);
-            Assert.Equal(new[] { "manager" + u + "@tellavex.test", "stores@tellavex.test", "audit@tellavex.test", "test@tellavex.test" }.OrderBy(a => a), mail.To.Split(',').OrderBy(a => a));
+            Assert.Equal(new[] { "chiefstores" + u + "@tellavex.test", "stores" + u + "@tellavex.test", "latest@tellavex.test", "test@tellavex.test" }.OrderBy(a => a), mail.To.Split(',').OrderBy(a => a));
 
             string header = EmailManager.GenerateHeaderDetail("Purchase Indent", new Dictionary<string, string> { { "Indent No", "pi/001" } }, "SUMMARY", "200px");
             string history = EmailManager.GenerateHistory("Raised", "test", "01/04/2024", true, false)
@@ -95,7 +95,7 @@ namespace MiviVik.Tests
 
             string stored = StoredMail(mail.Subject);
             Assert.Contains("From: erp@tellavex.test", stored);
-            Assert.Contains("manager" + u + "@tellavex.test", Regex.Match(stored, "^To: .*$", RegexOptions.Multiline).Value);
+            Assert.Contains("chiefstores" + u + "@tellavex.test", Regex.Match(stored, "^To: .*$", RegexOptions.Multiline).Value);
             Assert.Contains("Cc: cc" + u + "@tellavex.test", stored);
             Assert.Contains(mail.MailBody, stored);
             Assert.Contains("filename=indent" + u + ".txt", stored);

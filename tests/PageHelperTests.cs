@@ -141,6 +141,7 @@ namespace MiviVik.Tests
             Assert.Equal(2, numbered.Rows[1]["SL#"]);
             Assert.Equal(DBNull.Value, numbered.Rows[2]["SL#"]);
             Assert.Equal(3, numbered.Rows[3]["SL#"]);
+            Assert.Equal(3, Helper.AddSerialNo(report).Rows[2]["SL#"]);
 
             Helper.RenameColumn(report, "Item", "Product");
             Helper.DeleteColumn(report, "Office");

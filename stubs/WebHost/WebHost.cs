@@ -53,7 +53,9 @@ namespace WebHost
         public byte[] Process(string verb, string page, string query, NameValueCollection headers, byte[] body, out int status, out string[] responseHeaders)
         {
             WorkerRequest request = new WorkerRequest(verb, page, query, headers, body);
-            HttpRuntime.ProcessRequest(request);
+            // Each request on its own thread in this domain, as a web server runs it, so that
+            // Response.End's thread abort ends this request alone.
+            new Thread(() => HttpRuntime.ProcessRequest(request)).Start();
             request.Done.WaitOne();
             status = request.Status;
             responseHeaders = request.ResponseHeaders.ToArray();
@@ -87,6 +89,17 @@ namespace WebHost
         public override string GetHttpVerbName() { return verb; }
         public override string GetKnownRequestHeader(int index) { return headers[GetKnownRequestHeaderName(index)]; }
         public override string GetUnknownRequestHeader(string name) { return headers[name]; }
+
+        public override string[][] GetUnknownRequestHeaders()
+        {
+            List<string[]> unknown = new List<string[]>();
+            foreach (string name in headers.AllKeys)
+            {
+                if (GetKnownRequestHeaderIndex(name) < 0) unknown.Add(new[] { name, headers[name] });
+            }
+            return unknown.ToArray();
+        }
+
         public override string GetRemoteAddress() { return "127.0.0.1"; }
         public override byte[] GetPreloadedEntityBody() { return body; }
         public override bool IsEntireEntityBodyIsPreloaded() { return true; }
@@ -104,6 +117,19 @@ namespace WebHost
         }
 
         public override void SendResponseFromMemory(byte[] data, int length) { Output.Write(data, 0, length); }
+
+        public override void SendResponseFromFile(string filename, long offset, long length)
+        {
+            using (FileStream file = File.OpenRead(filename))
+            {
+                if (length < 0) length = file.Length - offset;
+                byte[] data = new byte[length];
+                file.Seek(offset, SeekOrigin.Begin);
+                file.Read(data, 0, data.Length);
+                Output.Write(data, 0, data.Length);
+            }
+        }
+
         public override void EndOfRequest() { Done.Set(); }
     }
 }
