@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Common;
 using System.Linq;
 using Xunit;
 
@@ -13,16 +12,8 @@ namespace MiviVik.Tests
         protected static Guid Add(string table, string key, params object[] cv)
         {
             Guid id = Guid.NewGuid();
-            Put(null, table, new object[] { key, id }.Concat(cv).ToArray());
+            Insert(table, new object[] { key, id }.Concat(cv).ToArray());
             return id;
-        }
-
-        /// <summary>Writes a row through TransactionManager.Save, inside the transaction when one is given.</summary>
-        protected static void Put(DbTransaction tran, string table, params object[] cv)
-        {
-            DataRow row = TransactionManager.CreateDataRow(table);
-            for (int i = 0; i < cv.Length; i += 2) row[(string)cv[i]] = cv[i + 1] ?? DBNull.Value;
-            if (tran == null) TransactionManager.Save(row, table); else TransactionManager.Save(row, table, tran);
         }
 
         protected static DataRow Row(DataSet ds, string col, object val)

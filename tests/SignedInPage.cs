@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.Configuration;
 using System.IO;
 using System.Linq;
@@ -77,12 +78,18 @@ namespace MiviVik.Tests
         /// <summary>Writes a row of the named columns and values through TransactionManager.Save.</summary>
         protected static DataRow Insert(string table, params object[] columnsAndValues)
         {
+            return Put(null, table, columnsAndValues);
+        }
+
+        /// <summary>Writes a row through TransactionManager.Save, inside the transaction when one is given.</summary>
+        protected static DataRow Put(DbTransaction tran, string table, params object[] columnsAndValues)
+        {
             DataRow row = TransactionManager.CreateDataRow(table);
             for (int i = 0; i < columnsAndValues.Length; i += 2)
             {
                 row[(string)columnsAndValues[i]] = columnsAndValues[i + 1] ?? DBNull.Value;
             }
-            TransactionManager.Save(row, table);
+            if (tran == null) TransactionManager.Save(row, table); else TransactionManager.Save(row, table, tran);
             return row;
         }
     }

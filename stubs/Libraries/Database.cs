@@ -147,6 +147,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         {
             command.Connection = CreateConnection();
             command.Connection.Open();
+            AddOmittedParameters(command);
             return command.ExecuteReader(CommandBehavior.CloseConnection);
         }
 

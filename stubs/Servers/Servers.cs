@@ -191,15 +191,19 @@ namespace MiviVik.Servers
             if (latlng.Length != 2 || !double.TryParse(latlng[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lat)
                 || !double.TryParse(latlng[1], NumberStyles.Float, CultureInfo.InvariantCulture, out lng))
             {
-                return "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<GeocodeResponse>\n <status>INVALID_REQUEST</status>\n</GeocodeResponse>\n";
+                return GeocodeResponse("INVALID_REQUEST", "");
             }
             string[] nearest = places.OrderBy(p => Km(lat, lng, p)).FirstOrDefault();
             if (nearest == null || Km(lat, lng, nearest) > 5)
             {
-                return "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<GeocodeResponse>\n <status>ZERO_RESULTS</status>\n</GeocodeResponse>\n";
+                return GeocodeResponse("ZERO_RESULTS", "");
             }
-            return "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<GeocodeResponse>\n <status>OK</status>\n <result>\n  <formatted_address>"
-                + SecurityElement.Escape(nearest[2].Trim()) + "</formatted_address>\n </result>\n</GeocodeResponse>\n";
+            return GeocodeResponse("OK", " <result>\n  <formatted_address>" + SecurityElement.Escape(nearest[2].Trim()) + "</formatted_address>\n </result>\n");
+        }
+
+        private static string GeocodeResponse(string status, string result)
+        {
+            return "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<GeocodeResponse>\n <status>" + status + "</status>\n" + result + "</GeocodeResponse>\n";
         }
 
         private static string Value(Dictionary<string, string> query, string key)

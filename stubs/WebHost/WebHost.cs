@@ -120,14 +120,8 @@ namespace WebHost
 
         public override void SendResponseFromFile(string filename, long offset, long length)
         {
-            using (FileStream file = File.OpenRead(filename))
-            {
-                if (length < 0) length = file.Length - offset;
-                byte[] data = new byte[length];
-                file.Seek(offset, SeekOrigin.Begin);
-                file.Read(data, 0, data.Length);
-                Output.Write(data, 0, data.Length);
-            }
+            byte[] bytes = File.ReadAllBytes(filename);
+            Output.Write(bytes, (int)offset, length < 0 ? bytes.Length - (int)offset : (int)length);
         }
 
         public override void EndOfRequest() { Done.Set(); }
