@@ -389,7 +389,7 @@ namespace MiviVik
 
                 //replace special characters:
                 result = Regex.Replace(result,
-                         @" ", " ",
+                         @"&nbsp;", " ",
                          RegexOptions.IgnoreCase);
 
                 result = Regex.Replace(result,

@@ -71,6 +71,7 @@ namespace MiviVik.Tests
             Assert.Equal("E001", Helper.GetCode("E001 - Test"));
             Assert.Equal(string.Empty, Helper.GetName("plain"));
             Assert.Equal("Hello\tWorld", Helper.GetPlainTextFromHTMLText("<html><head><title>x</title></head><body><b>Hello</b><td>World</body></html>").Trim());
+            Assert.Equal("Hello World", Helper.GetPlainTextFromHTMLText("Hello&nbsp;World"));
             StringBuilder text = new StringBuilder();
             Helper.PrintDash(text, 2);
             Helper.PrintSpace(text, 1);
