@@ -114,36 +114,43 @@ namespace MiviVik
                 }
                 if (!string.IsNullOrEmpty(objEmail.From) && !string.IsNullOrEmpty(objEmail.To))
                 {
-                    System.Net.Mail.MailMessage Message = new System.Net.Mail.MailMessage();
-                    Message.From = new MailAddress(objEmail.From);
-                    // To, Cc and Bcc may hold several addresses separated by commas, because
-                    // MailAddressCollection.Add splits them.
-                    Message.To.Add(objEmail.To);
-                    Message.Subject = objEmail.Subject;
-                    Message.Body = objEmail.MailBody;
-                    Message.IsBodyHtml = true;
-                    if (!string.IsNullOrEmpty(objEmail.Cc))
+                    // Disposing the attachments closes their files; not every runtime's MailMessage
+                    // does that on its own Dispose.
+                    using (System.Net.Mail.MailMessage Message = new System.Net.Mail.MailMessage())
+                    using (Message.Attachments)
                     {
-                        Message.CC.Add(objEmail.Cc);
+                        Message.From = new MailAddress(objEmail.From);
+                        // To, Cc and Bcc may hold several addresses separated by commas, because
+                        // MailAddressCollection.Add splits them.
+                        Message.To.Add(objEmail.To);
+                        Message.Subject = objEmail.Subject;
+                        Message.Body = objEmail.MailBody;
+                        Message.IsBodyHtml = true;
+                        if (!string.IsNullOrEmpty(objEmail.Cc))
+                        {
+                            Message.CC.Add(objEmail.Cc);
+                        }
+                        if (!string.IsNullOrEmpty(objEmail.Bcc))
+                        {
+                            Message.Bcc.Add(objEmail.Bcc);
+                        }
+                        int _SmtpPort;
+                        if (!string.IsNullOrEmpty(objEmail.Attachment))
+                        {
+                            Attachment att = new Attachment(objEmail.Attachment);
+                            Message.Attachments.Add(att);
+                        }
+                        using (System.Net.Mail.SmtpClient SmtpClient = new System.Net.Mail.SmtpClient())
+                        {
+                            _SmtpPort = GenericConversion.ConvertToInt32(ConfigurationManager.AppSettings["SmtpPort"].ToString());
+                            SmtpClient.Host = ConfigurationManager.AppSettings["SmtpServer"].ToString();
+                            SmtpClient.Port = _SmtpPort;
+                            SmtpClient.EnableSsl = GenericConversion.ConvertToBoolean(ConfigurationManager.AppSettings["EnableSsl"].ToString());
+                            SmtpClient.Credentials = new System.Net.NetworkCredential(ConfigurationManager.AppSettings["MailUser"].ToString(), ConfigurationManager.AppSettings["MailPWD"].ToString());
+                            SmtpClient.Send(Message);
+                            return true;
+                        }
                     }
-                    if (!string.IsNullOrEmpty(objEmail.Bcc))
-                    {
-                        Message.Bcc.Add(objEmail.Bcc);
-                    }
-                    int _SmtpPort;
-                    if (!string.IsNullOrEmpty(objEmail.Attachment))
-                    {
-                        Attachment att = new Attachment(objEmail.Attachment);
-                        Message.Attachments.Add(att);
-                    }
-                    System.Net.Mail.SmtpClient SmtpClient = new System.Net.Mail.SmtpClient();
-                    _SmtpPort = GenericConversion.ConvertToInt32(ConfigurationManager.AppSettings["SmtpPort"].ToString());
-                    SmtpClient.Host = ConfigurationManager.AppSettings["SmtpServer"].ToString();
-                    SmtpClient.Port = _SmtpPort;
-                    SmtpClient.EnableSsl = GenericConversion.ConvertToBoolean(ConfigurationManager.AppSettings["EnableSsl"].ToString());
-                    SmtpClient.Credentials = new System.Net.NetworkCredential(ConfigurationManager.AppSettings["MailUser"].ToString(), ConfigurationManager.AppSettings["MailPWD"].ToString());
-                    SmtpClient.Send(Message);
-                    return true;
                 }
                 else
                 {
@@ -173,35 +180,40 @@ namespace MiviVik
                 }
                 if (!string.IsNullOrEmpty(objEmail.From) && !string.IsNullOrEmpty(objEmail.To))
                 {
-                    System.Net.Mail.MailMessage Message = new System.Net.Mail.MailMessage();
-                    Message.From = new MailAddress(objEmail.From);
-                    Message.To.Add(objEmail.To);
-                    Message.Subject = objEmail.Subject;
-                    Message.Body = objEmail.MailBody;
-                    Message.IsBodyHtml = true;
-                    if (!string.IsNullOrEmpty(objEmail.Cc))
+                    using (System.Net.Mail.MailMessage Message = new System.Net.Mail.MailMessage())
+                    using (Message.Attachments)
                     {
-                        Message.CC.Add(objEmail.Cc);
-                    }
-                    if (!string.IsNullOrEmpty(objEmail.Bcc))
-                    {
-                        Message.Bcc.Add(objEmail.Bcc);
-                    }
-                    if (!string.IsNullOrEmpty(objEmail.Attachment))
-                    {
-                        Attachment att = new Attachment(objEmail.Attachment);
-                        Message.Attachments.Add(att);
-                    }
-                    System.Net.Mail.SmtpClient SmtpClient = new System.Net.Mail.SmtpClient();
-                    SmtpClient.Host = objEmail.SmtpServer;
+                        Message.From = new MailAddress(objEmail.From);
+                        Message.To.Add(objEmail.To);
+                        Message.Subject = objEmail.Subject;
+                        Message.Body = objEmail.MailBody;
+                        Message.IsBodyHtml = true;
+                        if (!string.IsNullOrEmpty(objEmail.Cc))
+                        {
+                            Message.CC.Add(objEmail.Cc);
+                        }
+                        if (!string.IsNullOrEmpty(objEmail.Bcc))
+                        {
+                            Message.Bcc.Add(objEmail.Bcc);
+                        }
+                        if (!string.IsNullOrEmpty(objEmail.Attachment))
+                        {
+                            Attachment att = new Attachment(objEmail.Attachment);
+                            Message.Attachments.Add(att);
+                        }
+                        using (System.Net.Mail.SmtpClient SmtpClient = new System.Net.Mail.SmtpClient())
+                        {
+                            SmtpClient.Host = objEmail.SmtpServer;
 
-                    SmtpClient.Port = objEmail.SmtpPort;
+                            SmtpClient.Port = objEmail.SmtpPort;
 
-                    SmtpClient.EnableSsl = GenericConversion.ConvertToBoolean(ConfigurationManager.AppSettings["EnableSsl"].ToString());
-                    SmtpClient.Credentials = new System.Net.NetworkCredential(UserID, Password);
-                    SmtpClient.Send(Message);
+                            SmtpClient.EnableSsl = GenericConversion.ConvertToBoolean(ConfigurationManager.AppSettings["EnableSsl"].ToString());
+                            SmtpClient.Credentials = new System.Net.NetworkCredential(UserID, Password);
+                            SmtpClient.Send(Message);
 
-                    return true;
+                            return true;
+                        }
+                    }
                 }
                 else
                 {

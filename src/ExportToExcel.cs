@@ -28,7 +28,7 @@ namespace MiviVik
                 HttpContext.Current.Response.Charset = "";
                 HttpContext.Current.Response.ContentType = "application/txt";
                 HttpContext.Current.Response.AddHeader("content-disposition", "attachment; filename=" + fname);
-                HttpContext.Current.Response.Write(File.OpenText(filepath).ReadToEnd());
+                HttpContext.Current.Response.Write(File.ReadAllText(filepath));
                 // Response.End raises ThreadAbortException to stop the request, so no page code
                 // runs after the download.
                 HttpContext.Current.Response.End();
@@ -127,9 +127,7 @@ namespace MiviVik
                 ExportLibrary.ExportProperties pro = new ExportLibrary.ExportProperties();
                 pro.CompanyName = SessionManager.CompanyName;
                 pro.SubHeading = "";
-                // hh is the 12-hour clock, so exports at 02:05:09 and 14:05:09 on the same day
-                // both end in 020509.
-                pro.FileName = fname + "_" + DateTime.Now.ToString("ddMMyyyyhhmmss");
+                pro.FileName = fname + "_" + DateTime.Now.ToString("ddMMyyyyHHmmss");
                 pro.FileDirectoryPath = Constants.DownloadFldr;
                 pro.IsSummaryInSeparteSheet = false;
                 if (!String.IsNullOrEmpty(caption))
@@ -265,7 +263,6 @@ namespace MiviVik
                 htmlparser.Parse(stringRead);
 
                 Doc.Close();
-                HttpContext.Current.Response.Write(Doc);
 
                 HttpContext.Current.Response.End();
 
@@ -370,7 +367,6 @@ namespace MiviVik
                 htmlparser.Parse(stringRead);
 
                 Doc.Close();
-                HttpContext.Current.Response.Write(Doc);
 
                 HttpContext.Current.Response.End();
 

@@ -220,10 +220,11 @@ namespace MiviVik
                 string tempPincode = Pincode.Trim();
                 if (tempPincode.Length >= 6 && tempPincode.Length <= 10)
                 {
-                    arrStrNewPincode[TempCounter] = Pincode;
+                    arrStrNewPincode[TempCounter] = tempPincode;
                     TempCounter++;
                 }
             }
+            Array.Resize(ref arrStrNewPincode, TempCounter);
             return arrStrNewPincode;
         }
 
@@ -343,7 +344,7 @@ namespace MiviVik
                          @"(<( )*(/)( )*script( )*>)", "</script>",
                          RegexOptions.IgnoreCase);
                 result = Regex.Replace(result,
-                         @"(<script>).*(</script>)", string.Empty,
+                         @"(<script>).*?(</script>)", string.Empty,
                          RegexOptions.IgnoreCase);
 
                 //remove all styles (prepare first by clearing attributes)
@@ -354,7 +355,7 @@ namespace MiviVik
                          @"(<( )*(/)( )*style( )*>)", "</style>",
                          RegexOptions.IgnoreCase);
                 result = Regex.Replace(result,
-                         @"(<style>).*(</style>)", string.Empty,
+                         @"(<style>).*?(</style>)", string.Empty,
                          RegexOptions.IgnoreCase);
 
                 //insert tabs in spaces of <td> tags
@@ -513,7 +514,7 @@ namespace MiviVik
         {
             try
             {
-                if (GenericConversion.ConvertToInt16(Hour) <= 23)
+                if (GenericConversion.ConvertToInt16(Hour) >= 0 && GenericConversion.ConvertToInt16(Hour) <= 23)
                 {
                     return true;
                 }
@@ -528,7 +529,7 @@ namespace MiviVik
         {
             try
             {
-                if (GenericConversion.ConvertToInt16(Minute) <= 59)
+                if (GenericConversion.ConvertToInt16(Minute) >= 0 && GenericConversion.ConvertToInt16(Minute) <= 59)
                 {
                     return true;
                 }
@@ -549,7 +550,7 @@ namespace MiviVik
             string StrToPrint = "*";
             StrConv = StrToPrint + Awb + StrToPrint;
             string imgName = "";
-            imgName = "" + Awb + "_" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".jpeg";
+            imgName = "" + Awb + "_" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".jpeg";
             //Create a New Blank Bitmap, Create a new Graphics Object
 
             string ImgToWrite = Path.Combine(FolderPath, imgName);
@@ -576,6 +577,10 @@ namespace MiviVik
                 //Save Our Work!
                 g.Save();
                 bmp.Save(ImgToWrite, System.Drawing.Imaging.ImageFormat.Jpeg);
+                sF.Dispose();
+                g.Dispose();
+                br.Dispose();
+                fr.Dispose();
 
             }
 
@@ -848,10 +853,8 @@ namespace MiviVik
                     return "Invalid GSTIN !";
                 }
 
-                int num;
-                int.TryParse(GSTINWithoutStatecode.Substring(0, 5), out num);
                 /// Validate 5 Chars must be Alphabets
-                if (num > 0)
+                if (!Regex.IsMatch(GSTINWithoutStatecode.Substring(0, 5), "^[a-zA-Z]{5}$"))
                 {
                     return "Invalid GSTIN !";
                 }
@@ -866,9 +869,7 @@ namespace MiviVik
                 /// Validate Next 4 Chars must be Numeric 
 
                 ///Last 1 Char Check
-                int Char;
-                int.TryParse(GSTINWithoutStatecode.Substring(9, 1), out Char);
-                if (Char > 0)
+                if (!Regex.IsMatch(GSTINWithoutStatecode.Substring(9, 1), "^[a-zA-Z]$"))
                 {
                     return "Invalid GSTIN !";
                 }

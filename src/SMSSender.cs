@@ -36,7 +36,11 @@ namespace MiviVik
                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                // The response body is decoded as Windows-1252 (code page 1252).
                Encoding enc = Encoding.GetEncoding(1252);
-               string Response = new StreamReader(response.GetResponseStream(), enc).ReadToEnd();
+               string Response;
+               using (StreamReader reader = new StreamReader(response.GetResponseStream(), enc))
+               {
+                   Response = reader.ReadToEnd();
+               }
                response.Close();
                // The body is checked before the status code, so a 200 response whose text contains
                // "ERROR" in any case still counts as a failure.
@@ -81,7 +85,11 @@ namespace MiviVik
 
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 Encoding enc = Encoding.GetEncoding(1252);
-                string Response = new StreamReader(response.GetResponseStream(), enc).ReadToEnd();
+                string Response;
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), enc))
+                {
+                    Response = reader.ReadToEnd();
+                }
                 response.Close();
                 if (Response.ToUpper().Contains("ERROR"))
                 {

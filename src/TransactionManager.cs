@@ -386,12 +386,16 @@ namespace MiviVik
                     DbDataAdapter da = database.GetDataAdapter();
                     da.DeleteCommand = cmdPriCol;
                     da.DeleteCommand.Connection = cmdPriCol.Connection;
-                    da.DeleteCommand.ExecuteNonQuery();
-                    // If ExecuteNonQuery throws, this close is skipped and the connection stays
-                    // open until it is garbage collected.
-                    if (cmdPriCol.Connection.State == ConnectionState.Open)
+                    try
                     {
-                        cmdPriCol.Connection.Close();
+                        da.DeleteCommand.ExecuteNonQuery();
+                    }
+                    finally
+                    {
+                        if (cmdPriCol.Connection.State == ConnectionState.Open)
+                        {
+                            cmdPriCol.Connection.Close();
+                        }
                     }
 
                     return true;

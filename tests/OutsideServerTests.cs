@@ -92,6 +92,7 @@ namespace MiviVik.Tests
             mail.MailBody = header + history;
             mail.Attachment = attachment;
             Assert.True(EmailManager.SendMail(mail));
+            File.Open(attachment, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 
             string stored = StoredMail(mail.Subject);
             Assert.Contains("From: erp@tellavex.test", stored);
@@ -106,8 +107,11 @@ namespace MiviVik.Tests
         public void MailWithCredentialsIsSentFromTheUserAndAnEmptyToIsRefused()
         {
             string u = U();
-            Email mail = new Email("127.0.0.1", int.Parse(ConfigurationManager.AppSettings["SmtpPort"]), "Password reset " + u) { To = "user" + u + "@tellavex.test", MailBody = "<b>reset</b>" };
+            string attachment = Path.Combine(folder, "reset" + u + ".txt");
+            File.WriteAllText(attachment, "reset");
+            Email mail = new Email("127.0.0.1", int.Parse(ConfigurationManager.AppSettings["SmtpPort"]), "Password reset " + u) { To = "user" + u + "@tellavex.test", MailBody = "<b>reset</b>", Attachment = attachment };
             Assert.True(EmailManager.SendMail(mail, "admin@tellavex.test", "pw"));
+            File.Open(attachment, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             Assert.Contains("From: admin@tellavex.test", StoredMail(mail.Subject));
 
             Email blank = EmailManager.GetEmailDetail(Guid.NewGuid(), "No such menu " + u);

@@ -57,6 +57,8 @@ namespace MiviVik.Tests
             Assert.False(Helper.ValidateDateByCurrentDate("not a date"));
             Assert.Equal("SUCCESS", Helper.ValidateGSTIN("27ABCDE1234F1Z5", "27"));
             Assert.Equal("Invalid GSTIN !", Helper.ValidateGSTIN("29ABCDE1234F1Z5", "27"));
+            Assert.Equal("Invalid GSTIN !", Helper.ValidateGSTIN("27AB12C1234F1Z5", "27"));
+            Assert.Equal("Invalid GSTIN !", Helper.ValidateGSTIN("27ABCDE123401Z5", "27"));
             Assert.True(Helper.ValidatePANNo("ABCDE1234F", true));
             Assert.False(Helper.ValidatePANNo("ABCDE12345", true));
             Assert.True(Helper.ValidateEmail("a.b@tellavex.test"));
@@ -72,6 +74,7 @@ namespace MiviVik.Tests
             Assert.Equal(string.Empty, Helper.GetName("plain"));
             Assert.Equal("Hello\tWorld", Helper.GetPlainTextFromHTMLText("<html><head><title>x</title></head><body><b>Hello</b><td>World</body></html>").Trim());
             Assert.Equal("Hello World", Helper.GetPlainTextFromHTMLText("Hello&nbsp;World"));
+            Assert.Equal("Hello World", Helper.GetPlainTextFromHTMLText("<script>a()</script>Hello<script>b()</script> World"));
             StringBuilder text = new StringBuilder();
             Helper.PrintDash(text, 2);
             Helper.PrintSpace(text, 1);
@@ -81,7 +84,7 @@ namespace MiviVik.Tests
             Assert.Equal(28, Helper.GetTotalDaysInMonth(2026, 2));
             Assert.True(Helper.IsSunday(2026, 12, 13));
             Assert.Equal(4, Helper.GetTotalSundayInMonth(2026, 2));
-            Assert.Equal(new[] { "110001", "E14 5AB1", null }, Helper.GetValidPinCode(new[] { "110001", "E14", "E14 5AB1" }));
+            Assert.Equal(new[] { "110001", "E14 5AB1" }, Helper.GetValidPinCode(new[] { " 110001 ", "E14", "E14 5AB1" }));
             Assert.True(Helper.IsNotAlphabet("12345"));
             Assert.False(Helper.IsNotAlphabet("12A45"));
             Assert.Equal(20, Constants.CommonPageSize);
