@@ -514,7 +514,8 @@ namespace MiviVik
         {
             try
             {
-                if (GenericConversion.ConvertToInt16(Hour) >= 0 && GenericConversion.ConvertToInt16(Hour) <= 23)
+                short hour = GenericConversion.ConvertToInt16(Hour);
+                if (hour >= 0 && hour <= 23)
                 {
                     return true;
                 }
@@ -529,7 +530,8 @@ namespace MiviVik
         {
             try
             {
-                if (GenericConversion.ConvertToInt16(Minute) >= 0 && GenericConversion.ConvertToInt16(Minute) <= 59)
+                short minute = GenericConversion.ConvertToInt16(Minute);
+                if (minute >= 0 && minute <= 59)
                 {
                     return true;
                 }
