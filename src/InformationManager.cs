@@ -18,7 +18,7 @@ namespace MiviVik
     {
         public static DataRow GetDataRow(String TableName, String PKFieldName, String PKFieldValue)
         {
-            return doGetDataRow(TableName, PKFieldName, PKFieldValue);
+            return getDataRow(TableName, PKFieldName, PKFieldValue);
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace MiviVik
         /// row is treated as an error, never as null: the "contact admin" exception below is caught
         /// by the outer catch and rethrown with the same message.
         /// </summary>
-        private static DataRow doGetDataRow(String TableName, String PKFieldName, String PKFieldValue)
+        private static DataRow getDataRow(String TableName, String PKFieldName, String PKFieldValue)
         {
             try
             {
@@ -750,14 +750,14 @@ namespace MiviVik
 
         public static DataSet GetActiveUserSession(String LoginID, String OfficeCode)
         {
-            return getGetActiveUserSession(LoginID, OfficeCode);
+            return getActiveUserSession(LoginID, OfficeCode);
         }
 
         /// <summary>
         /// Returns null instead of an empty DataSet when there is no active session. Only
         /// DbException is wrapped; other errors propagate with their own type.
         /// </summary>
-        private static DataSet getGetActiveUserSession(String LoginID, String OfficeCode)
+        private static DataSet getActiveUserSession(String LoginID, String OfficeCode)
         {
             try
             {
@@ -1015,10 +1015,10 @@ namespace MiviVik
 
         public static DataSet GetCityDetail()
         {
-            return getGetCityDetail();
+            return getCityDetail();
         }
 
-        private static DataSet getGetCityDetail()
+        private static DataSet getCityDetail()
         {
             try
             {
@@ -1037,14 +1037,14 @@ namespace MiviVik
 
         public static DataSet GetStateDetail()
         {
-            return getGetStateDetail();
+            return getStateDetail();
         }
 
         /// <summary>
         /// Only DbException is caught here. A configuration error in CreateDatabase surfaces with
         /// its original type, unlike the masters that catch Exception.
         /// </summary>
-        private static DataSet getGetStateDetail()
+        private static DataSet getStateDetail()
         {
             try
             {
@@ -1063,10 +1063,10 @@ namespace MiviVik
 
         public static DataSet GetCompanyDetail()
         {
-            return getGetCompanyDetail();
+            return getCompanyDetail();
         }
 
-        private static DataSet getGetCompanyDetail()
+        private static DataSet getCompanyDetail()
         {
             try
             {
@@ -1114,10 +1114,10 @@ namespace MiviVik
 
         public static DataSet GetCountryMaster()
         {
-            return getGetCountryMaster();
+            return getCountryMaster();
         }
 
-        private static DataSet getGetCountryMaster()
+        private static DataSet getCountryMaster()
         {
             try
             {
@@ -1136,10 +1136,10 @@ namespace MiviVik
 
         public static DataSet GetDepartmentMaster()
         {
-            return getGetDepartmentMaster();
+            return getDepartmentMaster();
         }
 
-        private static DataSet getGetDepartmentMaster()
+        private static DataSet getDepartmentMaster()
         {
             try
             {
@@ -1158,10 +1158,10 @@ namespace MiviVik
 
         public static DataSet GetDesignationMaster()
         {
-            return getGetDesignationMaster();
+            return getDesignationMaster();
         }
 
-        private static DataSet getGetDesignationMaster()
+        private static DataSet getDesignationMaster()
         {
             try
             {
@@ -1180,10 +1180,10 @@ namespace MiviVik
 
         public static DataSet GetQualificationMaster()
         {
-            return getGetQualificationMaster();
+            return getQualificationMaster();
         }
 
-        private static DataSet getGetQualificationMaster()
+        private static DataSet getQualificationMaster()
         {
             try
             {
@@ -1202,10 +1202,10 @@ namespace MiviVik
 
         public static DataSet GetZoneMaster(Guid CompanyID)
         {
-            return doGetZoneMaster(CompanyID);
+            return getZoneMaster(CompanyID);
         }
 
-        private static DataSet doGetZoneMaster(Guid CompanyID)
+        private static DataSet getZoneMaster(Guid CompanyID)
         {
             try
             {
@@ -1226,10 +1226,10 @@ namespace MiviVik
 
         public static DataSet GetBankGroupMaster()
         {
-            return getGetBankGroupMaster();
+            return getBankGroupMaster();
         }
 
-        private static DataSet getGetBankGroupMaster()
+        private static DataSet getBankGroupMaster()
         {
             try
             {
@@ -1248,10 +1248,10 @@ namespace MiviVik
 
         public static DataSet GetProductMaster()
         {
-            return getGetProductMaster();
+            return getProductMaster();
         }
 
-        private static DataSet getGetProductMaster()
+        private static DataSet getProductMaster()
         {
             try
             {
@@ -1270,10 +1270,10 @@ namespace MiviVik
 
         public static DataSet GetOfficeMaster()
         {
-            return getGetOfficeMaster();
+            return getOfficeMaster();
         }
 
-        private static DataSet getGetOfficeMaster()
+        private static DataSet getOfficeMaster()
         {
             try
             {
@@ -1292,10 +1292,10 @@ namespace MiviVik
 
         public static DataSet GetEmployeeMaster()
         {
-            return getGetEmployeeMaster();
+            return getEmployeeMaster();
         }
 
-        private static DataSet getGetEmployeeMaster()
+        private static DataSet getEmployeeMaster()
         {
             try
             {
@@ -1314,10 +1314,10 @@ namespace MiviVik
 
         public static DataSet GetOfficeTypeMaster()
         {
-            return getGetOfficeTypeMaster();
+            return getOfficeTypeMaster();
         }
 
-        private static DataSet getGetOfficeTypeMaster()
+        private static DataSet getOfficeTypeMaster()
         {
             try
             {
@@ -1336,10 +1336,10 @@ namespace MiviVik
 
         public static DataSet GetFinancialYearMaster()
         {
-            return getGetFinancialYearMaster();
+            return getFinancialYearMaster();
         }
 
-        private static DataSet getGetFinancialYearMaster()
+        private static DataSet getFinancialYearMaster()
         {
             try
             {
@@ -1358,10 +1358,10 @@ namespace MiviVik
 
         public static DataSet GetSkillMaster()
         {
-            return getGetSkillMaster();
+            return getSkillMaster();
         }
 
-        private static DataSet getGetSkillMaster()
+        private static DataSet getSkillMaster()
         {
             try
             {
@@ -1380,14 +1380,14 @@ namespace MiviVik
 
         public static DataSet GetAuditPlanner(Guid EmployeeID, Guid OfficeID, Boolean IsHeadOffice)
         {
-            return getGetAuditPlanner(EmployeeID, OfficeID, IsHeadOffice);
+            return getAuditPlanner(EmployeeID, OfficeID, IsHeadOffice);
         }
 
         /// <summary>
         /// Overload with office scope. IsHeadOffice is passed straight to the procedure, which
         /// decides how it widens or narrows the rows.
         /// </summary>
-        private static DataSet getGetAuditPlanner(Guid EmployeeID, Guid OfficeID, Boolean IsHeadOffice)
+        private static DataSet getAuditPlanner(Guid EmployeeID, Guid OfficeID, Boolean IsHeadOffice)
         {
             try
             {
@@ -1410,14 +1410,14 @@ namespace MiviVik
 
         public static DataSet GetAuditPlanner(Guid EmployeeID)
         {
-            return getGetAuditPlanner(EmployeeID);
+            return getAuditPlanner(EmployeeID);
         }
 
         /// <summary>
         /// Single-argument overload; it calls a different procedure (the "List" variant), not the
         /// three-argument one with defaults.
         /// </summary>
-        private static DataSet getGetAuditPlanner(Guid EmployeeID)
+        private static DataSet getAuditPlanner(Guid EmployeeID)
         {
             try
             {
@@ -1438,10 +1438,10 @@ namespace MiviVik
 
         public static DataSet GetAuditChecklistMaster()
         {
-            return getGetAuditChecklistMaster();
+            return getAuditChecklistMaster();
         }
 
-        private static DataSet getGetAuditChecklistMaster()
+        private static DataSet getAuditChecklistMaster()
         {
             try
             {
@@ -1460,10 +1460,10 @@ namespace MiviVik
 
         public static DataSet GetWorkstationAllocation(Guid OfficeID, Guid EmployeeID, Boolean IsHeadOffice)
         {
-            return getGetWorkstationAllocation(OfficeID, EmployeeID, IsHeadOffice);
+            return getWorkstationAllocation(OfficeID, EmployeeID, IsHeadOffice);
         }
 
-        private static DataSet getGetWorkstationAllocation(Guid OfficeID, Guid EmployeeID, Boolean IsHeadOffice)
+        private static DataSet getWorkstationAllocation(Guid OfficeID, Guid EmployeeID, Boolean IsHeadOffice)
         {
             try
             {
@@ -1486,10 +1486,10 @@ namespace MiviVik
 
         public static DataSet GetFMSLibrary()
         {
-            return getGetFMSLibrary();
+            return getFMSLibrary();
         }
 
-        private static DataSet getGetFMSLibrary()
+        private static DataSet getFMSLibrary()
         {
             try
             {
@@ -1508,10 +1508,10 @@ namespace MiviVik
 
         public static DataSet GetVOCStatus()
         {
-            return getGetVOCStatus();
+            return getVOCStatus();
         }
 
-        private static DataSet getGetVOCStatus()
+        private static DataSet getVOCStatus()
         {
             try
             {
@@ -1600,10 +1600,10 @@ namespace MiviVik
 
         public static DataSet GetPIIndent_Request(Guid CreatedBy)
         {
-            return getGetPIIndent_Request(CreatedBy);
+            return getPIIndent_Request(CreatedBy);
         }
 
-        private static DataSet getGetPIIndent_Request(Guid CreatedBy)
+        private static DataSet getPIIndent_Request(Guid CreatedBy)
         {
             try
             {
@@ -1876,10 +1876,10 @@ namespace MiviVik
 
         public static DataSet GetDashboard(Guid OfficeID, Guid EmployeeID)
         {
-            return getGetDashboard(OfficeID, EmployeeID);
+            return getDashboard(OfficeID, EmployeeID);
         }
 
-        private static DataSet getGetDashboard(Guid OfficeID, Guid EmployeeID)
+        private static DataSet getDashboard(Guid OfficeID, Guid EmployeeID)
         {
             try
             {
