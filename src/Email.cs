@@ -23,8 +23,6 @@ namespace MiviVik
         {
             _SmtpServer = System.Configuration.ConfigurationManager.AppSettings["SmtpServer"].ToString();
             _SmtpPort = Int32.Parse(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"].ToString());
-            // Assigns the field to itself, so Subject stays null until it is set.
-            _Subject = _Subject;
             _From = System.Configuration.ConfigurationManager.AppSettings["DefaultEmailFrom"].ToString();
         }
 
