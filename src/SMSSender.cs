@@ -27,11 +27,11 @@ namespace MiviVik
                string Password = ConfigurationManager.AppSettings["Password"].ToString();
                string SenderID = ConfigurationManager.AppSettings["SenderID"].ToString();
 
-               string XMLREQUEST = "http://enterprise.smsgupshup.com/GatewayAPI/rest?method=sendMessage&send_to=#MobileNo#&msg=#Msg#&userid=#UserID#&password=#Password#&v=1.0&msg_type=TEXT&auth_scheme=PLAIN";
+               string RequestURL = "http://enterprise.smsgupshup.com/GatewayAPI/rest?method=sendMessage&send_to=#MobileNo#&msg=#Msg#&userid=#UserID#&password=#Password#&v=1.0&msg_type=TEXT&auth_scheme=PLAIN";
                // Each value is percent-encoded before substitution, so characters such as & or
                // spaces in the message cannot split the query string.
-               XMLREQUEST = XMLREQUEST.Replace("#UserID#", EncodeQueryValue(UserID)).Replace("#Password#", EncodeQueryValue(Password)).Replace("#SenderID#", EncodeQueryValue(SenderID)).Replace("#MobileNo#", EncodeQueryValue(MobileNo)).Replace("#Msg#", EncodeQueryValue(Msg)).Replace("#CurrentDate#", EncodeQueryValue(DateTime.Now.ToString("yyyy-MM-dd hh:mm")));
-               HttpWebRequest request = (HttpWebRequest)WebRequest.Create(XMLREQUEST);
+               RequestURL = RequestURL.Replace("#UserID#", EncodeQueryValue(UserID)).Replace("#Password#", EncodeQueryValue(Password)).Replace("#SenderID#", EncodeQueryValue(SenderID)).Replace("#MobileNo#", EncodeQueryValue(MobileNo)).Replace("#Msg#", EncodeQueryValue(Msg)).Replace("#CurrentDate#", EncodeQueryValue(DateTime.Now.ToString("yyyy-MM-dd hh:mm")));
+               HttpWebRequest request = (HttpWebRequest)WebRequest.Create(RequestURL);
 
                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                // The response body is decoded as Windows-1252 (code page 1252).
@@ -79,9 +79,9 @@ namespace MiviVik
                 string Password = ConfigurationManager.AppSettings["Password"].ToString();
                 string SenderID = ConfigurationManager.AppSettings["SenderID"].ToString();
 
-                string XMLREQUEST = "http://enterprise.smsgupshup.com/GatewayAPI/rest?method=sendMessage&send_to=#MobileNo#&msg=#Msg#&userid=#UserID#&password=#Password#&v=1.0&msg_type=TEXT&auth_scheme=PLAIN";
-                XMLREQUEST = XMLREQUEST.Replace("#UserID#", EncodeQueryValue(UserID)).Replace("#Password#", EncodeQueryValue(Password)).Replace("#SenderID#", EncodeQueryValue(SenderID)).Replace("#MobileNo#", EncodeQueryValue(MobileNo)).Replace("#Msg#", EncodeQueryValue(Msg)).Replace("#CurrentDate#", EncodeQueryValue(DateTime.Now.ToString("yyyy-MM-dd hh:mm")));
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(XMLREQUEST);
+                string RequestURL = "http://enterprise.smsgupshup.com/GatewayAPI/rest?method=sendMessage&send_to=#MobileNo#&msg=#Msg#&userid=#UserID#&password=#Password#&v=1.0&msg_type=TEXT&auth_scheme=PLAIN";
+                RequestURL = RequestURL.Replace("#UserID#", EncodeQueryValue(UserID)).Replace("#Password#", EncodeQueryValue(Password)).Replace("#SenderID#", EncodeQueryValue(SenderID)).Replace("#MobileNo#", EncodeQueryValue(MobileNo)).Replace("#Msg#", EncodeQueryValue(Msg)).Replace("#CurrentDate#", EncodeQueryValue(DateTime.Now.ToString("yyyy-MM-dd hh:mm")));
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(RequestURL);
 
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 Encoding enc = Encoding.GetEncoding(1252);
