@@ -134,7 +134,6 @@ namespace MiviVik
                         {
                             Message.Bcc.Add(objEmail.Bcc);
                         }
-                        int _SmtpPort;
                         if (!string.IsNullOrEmpty(objEmail.Attachment))
                         {
                             Attachment att = new Attachment(objEmail.Attachment);
@@ -142,9 +141,8 @@ namespace MiviVik
                         }
                         using (System.Net.Mail.SmtpClient SmtpClient = new System.Net.Mail.SmtpClient())
                         {
-                            _SmtpPort = GenericConversion.ConvertToInt32(ConfigurationManager.AppSettings["SmtpPort"].ToString());
                             SmtpClient.Host = ConfigurationManager.AppSettings["SmtpServer"].ToString();
-                            SmtpClient.Port = _SmtpPort;
+                            SmtpClient.Port = GenericConversion.ConvertToInt32(ConfigurationManager.AppSettings["SmtpPort"].ToString());
                             SmtpClient.EnableSsl = GenericConversion.ConvertToBoolean(ConfigurationManager.AppSettings["EnableSsl"].ToString());
                             SmtpClient.Credentials = new System.Net.NetworkCredential(ConfigurationManager.AppSettings["MailUser"].ToString(), ConfigurationManager.AppSettings["MailPWD"].ToString());
                             SmtpClient.Send(Message);
@@ -290,7 +288,7 @@ namespace MiviVik
                     }
                 }
 
-                objEmail.To = value.ToString();
+                objEmail.To = value;
                 return objEmail;
 
             }

@@ -548,11 +548,9 @@ namespace MiviVik
             int IWidth = 205;
             int IHeight = 60;
 
-            string StrConv = "";
             string StrToPrint = "*";
-            StrConv = StrToPrint + Awb + StrToPrint;
-            string imgName = "";
-            imgName = "" + Awb + "_" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".jpeg";
+            string StrConv = StrToPrint + Awb + StrToPrint;
+            string imgName = Awb + "_" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".jpeg";
             //Create a New Blank Bitmap, Create a new Graphics Object
 
             string ImgToWrite = Path.Combine(FolderPath, imgName);
@@ -927,7 +925,7 @@ namespace MiviVik
                 {
                     return string.Empty;
                 }
-                return InformationManager.GetMenuName(arrStrUrl[arrStrUrl.Length - 1].ToString(), ProjectName);
+                return InformationManager.GetMenuName(arrStrUrl[arrStrUrl.Length - 1], ProjectName);
 
             }
             catch (Exception)
@@ -945,7 +943,7 @@ namespace MiviVik
                 {
                     return string.Empty;
                 }
-                return InformationManager.GetMenuNameWithParentMenuName(arrStrUrl[arrStrUrl.Length - 1].ToString(), ProjectName);
+                return InformationManager.GetMenuNameWithParentMenuName(arrStrUrl[arrStrUrl.Length - 1], ProjectName);
 
             }
             catch (Exception)

@@ -612,7 +612,7 @@ namespace MiviVik
                     }
                     catch (OleDbException exOLE)
                     {
-                        throw new Exception(exOLE.Message.ToString());
+                        throw new Exception(exOLE.Message);
                     }
                     finally
                     {
@@ -653,8 +653,7 @@ namespace MiviVik
 
                     // An unboxing cast: it works only if the provider hands back a real bool, not
                     // DBNull or another numeric type.
-                    Boolean IsValidate = (Boolean)objDatabase.GetParameterValue(objCommand, "@Result");
-                    return IsValidate;
+                    return (Boolean)objDatabase.GetParameterValue(objCommand, "@Result");
                 }
             }
             catch (DbException ex)
@@ -2856,9 +2855,8 @@ namespace MiviVik
                     objDatabase.AddInParameter(objCommand, "@EmployeeID", DbType.Guid, EmployeeID);
                     objDatabase.AddInParameter(objCommand, "@IsHeadOffice", DbType.Boolean, IsHeadOffice);
 
-                    DataSet dsData = objDatabase.ExecuteDataSet(objCommand);
                     // No empty check here; the DataSet is returned as the procedure produced it.
-                    return dsData;
+                    return objDatabase.ExecuteDataSet(objCommand);
                 }
             }
             catch (Exception ex)
@@ -3590,8 +3588,7 @@ namespace MiviVik
                     // stay before GetParameterValue.
                     objDatabase.ExecuteNonQuery(objCommand);
 
-                    Boolean IsValidate = (Boolean)objDatabase.GetParameterValue(objCommand, "@Result");
-                    return IsValidate;
+                    return (Boolean)objDatabase.GetParameterValue(objCommand, "@Result");
                 }
             }
             catch (DbException ex)

@@ -25,8 +25,7 @@ namespace MiviVik
         }
         private static Database doCreateDatabase()
         {
-            Database database = DatabaseFactory.CreateDatabase("TellaVexDatabase");
-            return database;
+            return DatabaseFactory.CreateDatabase("TellaVexDatabase");
         }
 
 
@@ -65,8 +64,7 @@ namespace MiviVik
             Database database = DatabaseFactory.CreateDatabase("TellaVexDatabase");
             using (DbCommand cmd = database.GetSqlStringCommand(sql))
             {
-                DataTable dt = new DataTable();
-                dt = database.ExecuteDataSet(cmd).Tables[0];
+                DataTable dt = database.ExecuteDataSet(cmd).Tables[0];
                 // Adding the row to its table sets its state to Added. Without this step the row
                 // would be Detached and the adapter's Update would skip it.
                 dt.Rows.Add(dt.NewRow());
@@ -89,9 +87,7 @@ namespace MiviVik
             Database database = DatabaseFactory.CreateDatabase("TellaVexDatabase");
             using (DbCommand cmd = database.GetSqlStringCommand(sql))
             {
-                DataTable dt = new DataTable();
-                dt = database.ExecuteDataSet(cmd).Tables[0];
-                return dt;
+                return database.ExecuteDataSet(cmd).Tables[0];
             }
         }
 
@@ -452,10 +448,6 @@ namespace MiviVik
 
                 Database database = DatabaseFactory.CreateDatabase("TellaVexDatabase");
                 DbCommand cmdPriCol = database.GetSqlStringCommand(strPriCol);
-                // This connection is dropped at once, because the next line replaces the command.
-                // The lookup uses ExecuteDataSet's own connection.
-                cmdPriCol.Connection = database.CreateConnection();
-                cmdPriCol = database.GetSqlStringCommand(strPriCol);
                 database.AddInParameter(cmdPriCol, "@TableName", DbType.String, strTableName);
                 DataSet dsData = database.ExecuteDataSet(cmdPriCol);
                 string wherecol = string.Empty;
@@ -583,12 +575,8 @@ namespace MiviVik
                 string strPriCol = "SELECT column_name FROM INFORMATION_SCHEMA.KEY_COLUMN_USAGE WHERE OBJECTPROPERTY(OBJECT_ID(constraint_name), 'IsPrimaryKey') = 1 AND table_name = @TableName";
 
                 Database database = DatabaseFactory.CreateDatabase("TellaVexDatabase");
+                // The primary key lookup runs on a separate connection outside dbTran.
                 DbCommand cmdPriCol = database.GetSqlStringCommand(strPriCol);
-                // These assignments go to a command object that is thrown away on the next line.
-                // The primary key lookup below runs on a separate connection outside dbTran.
-                cmdPriCol.Transaction = dbTran;
-                cmdPriCol.Connection = dbTran.Connection;
-                cmdPriCol = database.GetSqlStringCommand(strPriCol);
                 database.AddInParameter(cmdPriCol, "@TableName", DbType.String, strTableName);
                 DataSet dsData = database.ExecuteDataSet(cmdPriCol);
                 string wherecol = string.Empty;
@@ -698,16 +686,6 @@ namespace MiviVik
 
             try
             {
-                // This command is built and bound to the transaction but never executed. The bulk
-                // copy does not use it.
-                string strTableSQL = "SELECT * FROM " + strTableName + "  tbl(nolock) WHERE 1 = 2";
-
-                Database database = DatabaseFactory.CreateDatabase("TellaVexDatabase");
-                DbCommand cmdTable = database.GetSqlStringCommand(strTableSQL);
-                cmdTable.Transaction = dbTran;
-                cmdTable.Connection = dbTran.Connection;
-                cmdTable.CommandTimeout = 999999;
-
                 // Default options mean no identity insert, no constraint checks and no triggers.
                 // Columns are mapped by position, so dt's columns must be in the same order as the
                 // destination table's columns.
