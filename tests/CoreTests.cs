@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Jobs 1-4 and 6-8: sign-in, menus and roles, master reads, key lookups, counters, master sync, who-is-who.</summary>
+    /// <summary>Sign-in, menus and roles, master reads, key lookups, counters, master sync, who-is-who.</summary>
     public class CoreTests : SignedInPage
     {
         /// <summary>Writes a row of table with a new key (table name less "Master", plus "ID") and returns the key.</summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Job 19 and the EMS side of job 7: reimbursement heads, amounts, claims and reports.</summary>
+    /// <summary>Reimbursement heads (with the EMS side of the master sync), amounts, claims and reports.</summary>
     public class EmsReimbursementTests : SignedInPage
     {
         private static void SyncHead(string code, string name, bool active, string empCode, string amount)

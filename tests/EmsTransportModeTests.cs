@@ -7,7 +7,7 @@ using static MiviVik.Tests.EmsReimbursementTests;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Job 20: transport modes, their rate per km, and the modes each designation may use.</summary>
+    /// <summary>Transport modes, their rate per km, and the modes each designation may use.</summary>
     public class EmsTransportModeTests : SignedInPage
     {
         internal static DataRow Mode(string code, string name, decimal rate)

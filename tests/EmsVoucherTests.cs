@@ -7,7 +7,7 @@ using static MiviVik.Tests.EmsReimbursementTests;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Jobs 21 and 22 with their numbers (job 6): conveyance vouchers, tour plans, travelling vouchers.</summary>
+    /// <summary>Conveyance vouchers, tour plans and travelling vouchers, with their numbers.</summary>
     public class EmsVoucherTests : SignedInPage
     {
         private static Guid Save(DbTransaction tran, string table, params object[] cv)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Job 15 (audits) and job 16 (FMS dashboard).</summary>
+    /// <summary>Audits and the FMS dashboard.</summary>
     public class FmsAuditTests : FmsPage
     {
         private static Guid Audit(string type, Guid office, DateTime date, string point, Guid pointID, int rating)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Job 12, FMS masters, with their PKMaster lookups and autocomplete; the FMS side of job 7's sync.</summary>
+    /// <summary>FMS masters, with their PKMaster lookups and autocomplete, and the FMS side of the master sync.</summary>
     public class FmsMasterTests : FmsPage
     {
         [Fact]

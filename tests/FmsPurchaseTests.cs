@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Job 6's GeneratePI, job 13 (purchase indents and purchase entry) and job 14 (stock).</summary>
+    /// <summary>Purchase indents with their numbers (GeneratePI), purchase entry and stock.</summary>
     public class FmsPurchaseTests : FmsPage
     {
         private static void Summary(Guid id, DbTransaction tran)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Job 17 (workstations, assets, bills, rent, requests) and job 18 (voice of customer).</summary>
+    /// <summary>Workstations, assets, bills, rent, requests and voice of customer.</summary>
     public class FmsSiteTests : FmsPage
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Job 5: the generic record save, update and delete of TransactionManager.</summary>
+    /// <summary>The generic record save, update and delete of TransactionManager.</summary>
     public class GenericRecordTests : SignedInPage
     {
         private static DataRow NewDepartment(string name)

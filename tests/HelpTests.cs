@@ -22,7 +22,7 @@ namespace MiviVik.Tests
         }
     }
 
-    /// <summary>Job 9: WSHelper's lookups over the core and PMS masters.</summary>
+    /// <summary>WSHelper's lookups over the core and PMS masters.</summary>
     public class HelpTests : CoreRowsPage
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Job 11: the home page's planner, events and blogs of the signed-in employee.</summary>
+    /// <summary>The home page's planner, events and blogs of the signed-in employee.</summary>
     public class HomeTests : CoreRowsPage
     {
         private static string[] Titles(DataSet ds, string column, string u)

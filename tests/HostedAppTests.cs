@@ -111,7 +111,7 @@ namespace MiviVik.Tests
         }
     }
 
-    /// <summary>Jobs 25 (export and download) and 26 (images and uploads), inside the hosted application.</summary>
+    /// <summary>Export and download, images and uploads, inside the hosted application.</summary>
     public class HostedAppTests : SignedInPage, IClassFixture<HostedApp>
     {
         private readonly WebApp app;

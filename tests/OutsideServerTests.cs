@@ -27,7 +27,7 @@ namespace MiviVik.Tests
         }
     }
 
-    /// <summary>Jobs 23 (e-mail), 24 (SMS) and 27 (reverse geocoding) against the stand-in servers.</summary>
+    /// <summary>E-mail, SMS and reverse geocoding against the stand-in servers.</summary>
     public class OutsideServerTests : SignedInPage, IClassFixture<StandIn>
     {
         private readonly string folder;

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Jobs 28, 29 and 30: enter-key navigation, validations and text helpers, report table shaping.</summary>
+    /// <summary>Enter-key navigation, validations and text helpers, report table shaping.</summary>
     public class PageHelperTests : SignedInPage
     {
         private class NamingContainer : Control, INamingContainer

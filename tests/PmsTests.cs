@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MiviVik.Tests
 {
-    /// <summary>Job 10: PMS job orders from the master sync, project stages, members and updates.</summary>
+    /// <summary>PMS job orders from the master sync, project stages, members and updates.</summary>
     public class PmsTests : CoreRowsPage
     {
         [Fact]
