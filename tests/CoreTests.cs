@@ -14,9 +14,7 @@ namespace MiviVik.Tests
         /// <summary>Writes a row of table with a new key (table name less "Master", plus "ID") and returns the key.</summary>
         private static Guid New(string table, params object[] columnsAndValues)
         {
-            Guid id = Guid.NewGuid();
-            Insert(table, new object[] { table.Replace("Master", "") + "ID", id }.Concat(columnsAndValues).ToArray());
-            return id;
+            return Add(table, table.Replace("Master", "") + "ID", columnsAndValues);
         }
 
         private static string[] Col(DataSet ds, string column, string filter = "") =>

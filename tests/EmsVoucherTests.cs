@@ -12,16 +12,12 @@ namespace MiviVik.Tests
     {
         private static Guid Save(DbTransaction tran, string table, params object[] cv)
         {
-            DataRow row = TransactionManager.CreateDataRow(table);
-            for (int i = 0; i < cv.Length; i += 2) row[(string)cv[i]] = cv[i + 1];
-            TransactionManager.Save(row, table, tran);
-            return (Guid)row[0];
+            return (Guid)Put(tran, table, cv)[0];
         }
 
         private static Guid FinanceEmployee(string u)
         {
-            Guid fin = Guid.NewGuid();
-            Insert("EmployeeMaster", "EmployeeID", fin, "EmployeeCode", "F" + u, "EmployeeName", "Finance " + u, "OfficeID", OfficeID, "EmailID", u + "@tellavex.test");
+            Guid fin = Add("EmployeeMaster", "EmployeeID", "EmployeeCode", "F" + u, "EmployeeName", "Finance " + u, "OfficeID", OfficeID, "EmailID", u + "@tellavex.test");
             Insert("EMS_FinanceEmployee", "FinanceEmployeeID", Guid.NewGuid(), "EmployeeID", fin, "OfficeID", OfficeID, "IsActive", true);
             return fin;
         }

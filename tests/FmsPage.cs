@@ -8,14 +8,6 @@ namespace MiviVik.Tests
     /// <summary>Base of the FMS tests: writes master rows as pages do and finds rows in results.</summary>
     public abstract class FmsPage : SignedInPage
     {
-        /// <summary>Writes a row under a new key through TransactionManager.Save.</summary>
-        protected static Guid Add(string table, string key, params object[] cv)
-        {
-            Guid id = Guid.NewGuid();
-            Insert(table, new object[] { key, id }.Concat(cv).ToArray());
-            return id;
-        }
-
         protected static DataRow Row(DataSet ds, string col, object val)
         {
             return Assert.Single(Rows(ds, col, val));

@@ -9,16 +9,12 @@ namespace MiviVik.Tests
     {
         protected static Guid Office(string code, Guid? parent = null)
         {
-            Guid id = Guid.NewGuid();
-            Insert("OfficeMaster", "OfficeID", id, "OfficeCode", code, "OfficeName", "Office " + code, "ParentOfficeID", parent);
-            return id;
+            return Add("OfficeMaster", "OfficeID", "OfficeCode", code, "OfficeName", "Office " + code, "ParentOfficeID", parent);
         }
 
         protected static Guid Emp(string code, string name, Guid office, Guid? reportTo = null, bool active = true)
         {
-            Guid id = Guid.NewGuid();
-            Insert("EmployeeMaster", "EmployeeID", id, "EmployeeCode", code, "EmployeeName", name, "OfficeID", office, "ReportTo", reportTo, "IsActive", active);
-            return id;
+            return Add("EmployeeMaster", "EmployeeID", "EmployeeCode", code, "EmployeeName", name, "OfficeID", office, "ReportTo", reportTo, "IsActive", active);
         }
     }
 

@@ -81,6 +81,14 @@ namespace MiviVik.Tests
             return Put(null, table, columnsAndValues);
         }
 
+        /// <summary>Writes a row under a new key through TransactionManager.Save.</summary>
+        protected static Guid Add(string table, string key, params object[] cv)
+        {
+            Guid id = Guid.NewGuid();
+            Insert(table, new object[] { key, id }.Concat(cv).ToArray());
+            return id;
+        }
+
         /// <summary>Writes a row through TransactionManager.Save, inside the transaction when one is given.</summary>
         protected static DataRow Put(DbTransaction tran, string table, params object[] columnsAndValues)
         {
